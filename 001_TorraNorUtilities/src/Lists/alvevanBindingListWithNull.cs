@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.ComponentModel;
+using System.Diagnostics;
+
+namespace TorraNor.Utilities.Lists
+{
+	//Typically used to a co-related BindingList for use in combo or text Editors.   The source list should also be bound to a data grid in the default way for a BindingList.
+	public class alvevanBindingListWithNull<T> : BindingList<T> where T : class, System.ComponentModel.INotifyPropertyChanged
+	{
+		private readonly BindingList<T> _sourceList;
+		/// <summary>
+		/// Mirrors the source list with a null entry at index 0 for the blank choice. Source items
+		/// follow from index 1, in the source's order at construction.
+		/// </summary>
+		public alvevanBindingListWithNull(BindingList<T> sourceList) : base() {
+			_sourceList = sourceList;
+			_sourceList.ListChanged += _sourceList_ListChanged;
+			// Clear runs the ClearItems override, so the list starts as just the null entry.
+			Clear(); //add the display list to empty state
+			foreach (T Xitem in _sourceList) base.Add(Xitem);
+		}
+
+		/// <summary>
+		/// Every clear, including one caused by a source Reset, leaves exactly one null entry at
+		/// index 0.
+		/// </summary>
+		protected override void ClearItems() {
+			base.ClearItems();
+			base.Add(null);
+		}
+
+		private void _sourceList_ListChanged(object sender, System.ComponentModel.ListChangedEventArgs e) {
+			DebugTraceArgs(e);
+			if (e.ListChangedType == ListChangedType.ItemAdded) base.Add(_sourceList[e.NewIndex]);
+			else if (e.ListChangedType == ListChangedType.Reset) Clear();
+			else if (e.ListChangedType == ListChangedType.ItemDeleted) {
+				//the 'blank' item that corelates to the 'null' object value is skipped.
+				T XnonMatch = null; //non-null item tells you what to remove
+				// ItemDeleted does not supply the removed item, so the removed item is found as
+				// the first non-null entry no longer in the source. Contains compares with Equals.
+				foreach (T Xd in this) {
+					if (Xd == null) continue;
+					if (!_sourceList.Contains(Xd)) {
+						XnonMatch = Xd;
+						break;
+					}
+				}
+				// Exactly one mirrored item is expected to be missing from the source after a
+				// delete.
+				System.Diagnostics.Debug.Assert(XnonMatch != null);
+				base.Remove(XnonMatch);
+			}
+
+			// Other change types, such as ItemChanged and ItemMoved, leave the mirror unchanged.
+			DebugCompareLists();
+		}
+
+		/// <summary>
+		/// Calls to this method, including evaluation of their arguments, exist only in DEBUG
+		/// builds.
+		/// </summary>
+		[Conditional("DEBUG")]
+		private void DebugCompareLists() {
+			// The mirror is the source plus the blank. For example, 3 source items give Count 4,
+			// and source[i] must be the same reference as this[i + 1].
+			System.Diagnostics.Debug.Assert(Count - 1 == _sourceList.Count);
+			for (int i = 0; i < _sourceList.Count; i++) System.Diagnostics.Debug.Assert(ReferenceEquals(base[i + 1], _sourceList[i]));
+		}
+
+		[Conditional("DEBUG")]
+		private void DebugTraceArgs(System.ComponentModel.ListChangedEventArgs e) {
+			System.Diagnostics.Trace.WriteLine("TraceArgs");
+			System.Diagnostics.Trace.WriteLine(string.Format("\tListChangedType:    {0}", e.ListChangedType.ToString()));
+			System.Diagnostics.Trace.WriteLine(string.Format("\tNewIndex:           {0}", e.NewIndex.ToString()));
+			System.Diagnostics.Trace.WriteLine(string.Format("\tOldIndex:           {0}", e.OldIndex.ToString()));
+			System.Diagnostics.Trace.WriteLine(string.Format("\tPropertyDescriptor: {0}", e.PropertyDescriptor == null ? "Null" : e.PropertyDescriptor.Name));
+		}
+	}
+
+}

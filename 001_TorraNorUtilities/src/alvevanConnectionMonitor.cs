@@ -1,0 +1,156 @@
+using System;
+using System.Windows.Forms;
+
+using System.Threading;
+using System.Management;
+
+namespace TorraNor.Utilities
+{
+	/// <summary>
+	/// Connection Monitor
+	/// Raises events when connection has been established/lost
+	/// </summary>
+	public class alvevanConnectionMonitor
+	{
+		/// <summary>
+		/// These are public fields, not events, so outside code can replace or invoke them.
+		/// </summary>
+		public EventHandler Connected;
+		public EventHandler Disconnected;
+		private alvevanConnectionState _state;
+		private System.Threading.Timer _timer;
+		private int _waitTime = 2500;
+
+		public alvevanConnectionMonitor()
+		{
+			// Starting from Unknown ensures the first check raises either Connected or
+			// Disconnected.
+			_state = alvevanConnectionState.Unknown;
+			// first check after WaitTime, every check schedules the next one
+			_timer = new System.Threading.Timer(TimerTick, null, WaitTime, -1);
+		}
+
+		/// <summary>
+		/// Time to wait between Connection Checks.
+		/// Default is 2500 ms
+		/// </summary>
+		public int WaitTime
+		{
+			get { return this._waitTime; }
+			set
+			{
+				if (!_waitTime.Equals(value))
+				{
+					_waitTime = value;
+					// Reschedules the next check with the new delay, as a one-shot.
+					_timer.Change(value, -1);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Current Connection State
+		/// </summary>
+		public alvevanConnectionState ConnectionState
+		{
+			get { return this._state; }
+		}
+
+
+		/// <summary>
+		/// Internal function to check network state
+		/// </summary>
+		private void TimerTick(object notused)
+		{
+			// The checks run on a thread-pool thread. Only one runs at a time because the next one
+			// is scheduled after this one finishes.
+			bool current = IsNetworkConnected();
+			if (current)
+			{
+				if (_state != alvevanConnectionState.Connected)
+				{
+					_state = alvevanConnectionState.Connected;
+					OnConnected();
+				}
+			}
+			else
+			{
+				if (_state != alvevanConnectionState.Disconnected)
+				{
+					_state = alvevanConnectionState.Disconnected;
+					OnDisconnected();
+				}
+			}
+			_timer.Change(_waitTime, -1);
+		}
+
+		/// <summary>
+		/// Returns true when Network is connected.
+		/// </summary>
+		protected bool IsNetworkConnected()
+		{
+			// This is a quick test for any network present; WMI is only queried when it is true.
+			bool retval = SystemInformation.Network;
+			if (retval)
+			{
+				retval = false;
+
+				// At least one adapter is present, make sure it is connected
+				ManagementObjectSearcher searcher
+					= new ManagementObjectSearcher("SELECT NetConnectionStatus FROM Win32_NetworkAdapter");
+				foreach (ManagementObject item in searcher.Get())
+				{
+					if (item["NetConnectionStatus"] != null)
+					{
+						// The code treats adapter status 2 as connected; one such adapter is
+						// enough.
+						if (Convert.ToInt32(item["NetConnectionStatus"]).Equals(2))
+						{
+							retval = true;
+							break;
+						}
+					}
+				}
+				searcher.Dispose();
+			}
+			return retval;
+		}
+
+		protected virtual void OnConnected()
+		{
+			if (Connected != null)
+			{
+				// Only the target of the last delegate is checked. If it is a Control on another
+				// thread the whole handler list is marshalled with Invoke, which blocks.
+				Control target = Connected.Target as Control;
+				if ((target != null) && (target.InvokeRequired))
+				{
+					object[] args = { this, EventArgs.Empty };
+					target.Invoke(Connected, args);
+				}
+				else
+				{
+					Connected(this, EventArgs.Empty);
+				}
+			}
+		}
+
+		protected virtual void OnDisconnected()
+		{
+			if (Disconnected != null)
+			{
+				Control target = Disconnected.Target as Control;
+				if ((target != null) && (target.InvokeRequired))
+				{
+					object[] args = { this, EventArgs.Empty };
+					target.Invoke(Disconnected, args);
+				}
+				else
+				{
+					Disconnected(this, EventArgs.Empty);
+				}
+			}
+		}
+
+	}
+}
