@@ -43,7 +43,7 @@ namespace TorraNor.FODDs.vyg2FOD
 		/// <summary>
 		/// With no wrapped callback it reports true, so callers carry on.
 		/// </summary>
-		public bool Progress(double dValue)
+		public virtual bool Progress(double dValue)
 		{
 			if (_callback != null)
 				return _callback.Progress(dValue);

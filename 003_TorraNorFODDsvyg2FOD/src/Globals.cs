@@ -51,9 +51,7 @@ namespace TorraNor.FODDs.vyg2FOD
 
         public object CreateObject(string ProgID)
         {
-            Type t = System.Type.GetTypeFromProgID(ProgID);
-            object o = Activator.CreateInstance(t);
-            return o;
+            return Microsoft.VisualBasic.Interaction.CreateObject(ProgID);
         }
 
         public double ConvertQuantity(decimal quantity, string srcUnit, string dstUnit)

@@ -111,7 +111,7 @@ namespace TorraNor.FODDs.vyg2FOD
 
 		public bool LoadDeviceProperties(IfoDeviceLoader loader)
 		{
-			loader.AddDeviceProperty("Grower", "Farm", "");
+			loader.AddDeviceProperty("Grower", "Grower", "");
 			loader.AddDeviceProperty("Task", "Task", "");
 			loader.AddDeviceProperty("Commodity", "Commodity", "");
 			loader.AddDeviceProperty("Farm", "Farm", "");
@@ -241,7 +241,8 @@ namespace TorraNor.FODDs.vyg2FOD
 		/// </summary>
 		void ValidateChildFolders(IfoDeviceLoader oDeviceLoader, FODMCallbackForwarder cb, DirectoryInfo folder, string pattern)
 		{
-			DirectoryInfo[] idxs = folder.GetDirectories(pattern, SearchOption.TopDirectoryOnly);
+			// The pattern is matched with the name's case ignored, as ValidateFolder matches.
+			DirectoryInfo[] idxs = Array.FindAll(folder.GetDirectories(), d => Microsoft.VisualBasic.CompilerServices.LikeOperator.LikeString(d.Name, pattern, Microsoft.VisualBasic.CompareMethod.Text));
 			cb.StartProgress(FODM_ProgressTypes.ProgressType_Step, 0, idxs.Length * 100);
 			foreach (DirectoryInfo idx in idxs)
 			{

@@ -242,7 +242,7 @@ namespace TorraNor.FODDs.vyg2FOD
         {
             get
             {
-                return _file != null ? _file.Name.Substring(0, _file.Name.Length - 4) : "";
+                return _file != null ? Path.GetFileNameWithoutExtension(_file.Name) : "";
 			}
         }
 

@@ -23,8 +23,8 @@ namespace TorraNor.FODDs.vyg2FOD
             int fixedCount = 0;
             if (Directory.Exists(fullPath))
             {
-                // Searches all subfolders for .tso files.
-                string[] files = Directory.GetFiles(fullPath, "*.tso", SearchOption.AllDirectories);
+                // Searches all subfolders for .tso files, the extension's case ignored.
+                string[] files = Array.FindAll(Directory.GetFiles(fullPath, "*", SearchOption.AllDirectories), f => f.EndsWith(".tso", StringComparison.OrdinalIgnoreCase));
                 foreach (string file in files)
                 {
                     FileInfo info = new FileInfo(file);

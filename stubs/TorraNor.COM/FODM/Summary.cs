@@ -1,0 +1,143 @@
+// Stands in for the host program's plug-in contract (FODM): the summary a reader loads into
+// (domains, machines, products, regions with their uses and sites), written from part 003's callers.
+using System.Collections;
+using TorraNor.COM.UOM;
+
+namespace TorraNor.COM.FODM
+{
+    public interface IfoSummaryLoader
+    {
+    }
+
+    public interface IfoSummaryLoader3 : IfoSummaryLoader
+    {
+        IfoSummary3 Summary { get; }
+        void UpdateDeviceProperty(string sKey, string sValue);
+        /// <summary>The same key gives back the same region.</summary>
+        IfoRegionLoader GetRegion(string sKey, int eType, IfoDomain oDomain, string sName);
+        IfoProduct AddProduct(string sKey, string sName, string sDescription, ImpsUOM oAppUOM);
+    }
+
+    public interface IfoSummary3
+    {
+        IfoProducts Products { get; }
+    }
+
+    public interface IfoDomain
+    {
+    }
+
+    public interface IfoMachine
+    {
+        ImpsUOMValue MaxWidth { get; }
+    }
+
+    public interface IfoProduct
+    {
+        string Key { get; }
+        FODM_ProductForms ProductForm { get; set; }
+        FODM_ProductTypes ProductType { get; set; }
+    }
+
+    /// <summary>A key that is not there gives null.</summary>
+    public interface IfoProducts : IEnumerable
+    {
+        int Count { get; }
+        IfoProduct this[object vKey] { get; }
+    }
+
+    public interface IfoRegionLoader
+    {
+        IfoRegion Region { get; }
+        IfoMachineUse AddMachineUse(IfoMachine oMachine, IfoMachineUse oParent, string sName, bool bPrimary);
+        IfoProductUse AddProductUse(IfoProduct oProduct);
+        void LinkProductToContainer(IfoProductUse oProductUse, IfoContainerUse oContainerUse, double dShare);
+        void SetComponentUseEngaged(string sKey, bool bEngaged);
+        /// <summary>Records one site with the current values of the region's sensor uses.</summary>
+        void AddFCDSite(double dLongitude, double dLatitude, double dSeconds, FODM_MappableStates eState, bool bEngaged, double dHeading,
+            ImpsUOMValue oDuration, ImpsUOMValue oDistance, ImpsUOMValue oWidth, ImpsUOMValue oElevation);
+        void Update();
+    }
+
+    /// <summary>The use collections are 1-based by int and keyed by string; a missing key gives null.</summary>
+    public interface IfoRegion
+    {
+        IfoMachineUses MachineUses { get; }
+        IfoContainerUses ContainerUses { get; }
+        IfoComponentUses ComponentUses { get; }
+        IfoSensorUses SensorUses { get; }
+        IfoProductUses ProductUses { get; }
+    }
+
+    public interface IfoMachineUse
+    {
+    }
+
+    public interface IfoMachineUses : IEnumerable
+    {
+        int Count { get; }
+        IfoMachineUse this[object vKey] { get; }
+    }
+
+    public interface IfoContainer
+    {
+        object XREF { get; }
+    }
+
+    public interface IfoContainerUse
+    {
+        IfoContainer Container { get; }
+    }
+
+    public interface IfoContainerUses : IEnumerable
+    {
+        int Count { get; }
+        IfoContainerUse this[object vKey] { get; }
+    }
+
+    public interface IfoComponent
+    {
+        object XREF { get; }
+    }
+
+    public interface IfoComponentUse
+    {
+        string Key { get; }
+        IfoComponent Component { get; }
+    }
+
+    public interface IfoComponentUses : IEnumerable
+    {
+        int Count { get; }
+        IfoComponentUse this[object vKey] { get; }
+    }
+
+    public interface IfoSensor
+    {
+        object XREF { get; }
+        ImpsUOMValue DefaultValue { get; }
+    }
+
+    /// <summary>Value is the live value for the next site.</summary>
+    public interface IfoSensorUse
+    {
+        IfoSensor Sensor { get; }
+        ImpsUOMValue Value { get; }
+    }
+
+    public interface IfoSensorUses : IEnumerable
+    {
+        int Count { get; }
+        IfoSensorUse this[object vKey] { get; }
+    }
+
+    public interface IfoProductUse
+    {
+    }
+
+    public interface IfoProductUses : IEnumerable
+    {
+        int Count { get; }
+        IfoProductUse this[object vKey] { get; }
+    }
+}
