@@ -94,7 +94,12 @@ namespace DevExpress.XtraEditors
                     string caption = current.Kind == ButtonPredefines.Combo ? "\u25BC"
                         : current.Kind == ButtonPredefines.Ellipsis ? "..." : string.Empty;
                     StripButton button = new StripButton(caption);
-                    button.Click += delegate { OnEditorButtonClick(current); };
+                    button.Click += delegate
+                    {
+                        if (TextBox.CanFocus)
+                            TextBox.Focus();
+                        OnEditorButtonClick(current);
+                    };
                     _strip.Controls.Add(button);
                 }
             }
@@ -108,12 +113,11 @@ namespace DevExpress.XtraEditors
                 _strip.Controls[i].SetBounds(i * ButtonWidth, 0, ButtonWidth, _strip.Height);
         }
 
-        /// <summary>A button that does not take the focus from the text box.</summary>
+        /// <summary>A button left out of the tab order; a click gives the focus back to the text box.</summary>
         private class StripButton : Button
         {
             public StripButton(string caption)
             {
-                SetStyle(ControlStyles.Selectable, false);
                 TabStop = false;
                 Text = caption;
                 Font = new Font(FontFamily.GenericSansSerif, 6f);
