@@ -201,11 +201,11 @@ namespace DevExpress.XtraEditors
             get { return (RepositoryItemCalcEdit)base.Properties; }
         }
 
-        /// <summary>Passes a key to the calculator (opening it if needed), without raising KeyDown.</summary>
+        /// <summary>Passes a key to the open calculator, without raising KeyDown.</summary>
         public void SendKey(KeyEventArgs e)
         {
             if (!IsPopupOpen)
-                ShowPopup();
+                return;
             char c = KeyToChar(e);
             if (c != '\0')
                 Press(c);
@@ -332,6 +332,8 @@ namespace DevExpress.XtraEditors
         /// <summary>One calculator key: a digit or point extends the entry, an operator applies the pending one.</summary>
         private void Press(char c)
         {
+            if (c == '.' && !Properties.Mask.IsValidInput("0.1"))
+                return;
             if (char.IsDigit(c) || c == '.')
             {
                 string entry = _entry ?? string.Empty;

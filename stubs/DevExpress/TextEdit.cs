@@ -94,15 +94,10 @@ namespace DevExpress.XtraEditors
             Invalidate();
         }
 
-        /// <summary>Stores a value that came from the user and raises EditValueChanged if it differs.</summary>
-        protected void SetEditValueFromUser(object value, bool raise)
+        /// <summary>Stores a value that came from the user's text; the caller raises the events.</summary>
+        protected void SetEditValueFromUser(object value)
         {
-            value = NormalizeEditValue(value);
-            if (Equals(_editValue, value))
-                return;
-            _editValue = value;
-            if (raise)
-                OnEditValueChanged(EventArgs.Empty);
+            _editValue = NormalizeEditValue(value);
         }
 
         protected virtual void OnEditValueChanged(EventArgs e)
@@ -346,7 +341,7 @@ namespace DevExpress.XtraEditors
                 return;
             }
             object old = EditValue;
-            SetEditValueFromUser(ParseEditText(_box.Text), false);
+            SetEditValueFromUser(ParseEditText(_box.Text));
             OnTextChanged(e);
             if (!Equals(old, EditValue))
                 OnEditValueChanged(EventArgs.Empty);
