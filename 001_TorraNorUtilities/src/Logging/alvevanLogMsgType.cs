@@ -21,6 +21,7 @@ namespace TorraNor.Utilities.Logging
         /// </summary>
         Unknown,
         System, // our own code in class libraries or elsewhere wihtout user interaction
-        User  // any event that occurs due to direct user interaction with the record, ie match, data edit
+        User,  // any event that occurs due to direct user interaction with the record, ie match, data edit
+        Error  // a failure caught and logged by library code
     }
 }

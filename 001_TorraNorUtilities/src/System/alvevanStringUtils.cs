@@ -99,6 +99,18 @@ namespace System
 			return AsGuid(source).HasValue;
 		}
 
+		/// <summary>
+		/// Reads a number as displayed under the current culture, e.g. "1,234.50". Empty or
+		/// invalid text gives 0.
+		/// </summary>
+		public static decimal ToDecimal(this string source)
+		{
+			decimal result;
+			if (decimal.TryParse(source, Globalization.NumberStyles.Number, Globalization.CultureInfo.CurrentCulture, out result))
+				return result;
+			return 0m;
+		}
+
 	}
 
 }

@@ -1,0 +1,11 @@
+using System.Windows.Forms.Design;
+
+namespace TorraNor.Utilities.DevEx.DataEntry.Designers
+{
+    /// <summary>
+    /// Designer for alvevanFileFolderBox; it has no smart-tag action list of its own.
+    /// </summary>
+    internal class alvevanFileFolderBoxDesigner : ControlDesigner
+    {
+    }
+}
