@@ -38,7 +38,7 @@ namespace TorraNor.FODDs.vyg2FOD
 
         public int RecordCount { get { return _recordCount;} }
 
-        public bool Engaged { get { return true; } }
+        public bool Engaged { get { return this[0].Engaged; } }
 
         public double Seconds { get { return 1.0; } }
 

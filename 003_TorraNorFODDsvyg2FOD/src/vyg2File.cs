@@ -520,9 +520,9 @@ namespace TorraNor.FODDs.vyg2FOD
                 }
 
                 record = 0;
-                // Each Increment moves to the next record. The loop ends when it returns 0 or
-                // less.
-                while (products.Increment() > 0)
+                // Each Increment moves to the next record. The loop ends when every channel has
+                // run past its last sample.
+                while (products.Increment() > 0 && !products.EOF)
                 {
                     record++;
                     if (record % 1000 == 0)

@@ -16,11 +16,16 @@ namespace TorraNor.COM.FODM
         /// <summary>The same key gives back the same region.</summary>
         IfoRegionLoader GetRegion(string sKey, int eType, IfoDomain oDomain, string sName);
         IfoProduct AddProduct(string sKey, string sName, string sDescription, ImpsUOM oAppUOM);
+        /// <summary>The same key gives back the same domain.</summary>
+        IfoDomain GetDomain(string sKey, string sName, IfoDomain oParent);
+        /// <summary>A machine with the key of one already there replaces it.</summary>
+        IfoMachine AddMachine(string sKey, string sName);
     }
 
     public interface IfoSummary3
     {
         IfoProducts Products { get; }
+        IfoMachines Machines { get; }
     }
 
     public interface IfoDomain
@@ -30,6 +35,17 @@ namespace TorraNor.COM.FODM
     public interface IfoMachine
     {
         ImpsUOMValue MaxWidth { get; }
+        IfoContainer AddContainer(string sKey, string sName, object vXREF);
+        IfoComponent AddComponent(string sKey, string sName, object vXREF);
+        /// <summary>The sensor's values (DefaultValue and its uses' Value) are held in eNum/eDen.</summary>
+        IfoSensor AddSensor(string sKey, string sName, MPS_UOM_Units eNum, MPS_UOM_Units eDen, object vXREF);
+    }
+
+    /// <summary>A key that is not there gives null.</summary>
+    public interface IfoMachines : IEnumerable
+    {
+        int Count { get; }
+        IfoMachine this[object vKey] { get; }
     }
 
     public interface IfoProduct
