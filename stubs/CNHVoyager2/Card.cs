@@ -29,15 +29,6 @@ namespace CNHVoyager2
         public CNHV2ProductCollection ProductCollection { get; } = new CNHV2ProductCollection();
     }
 
-    /// <summary>The writable setup card; part 003 only creates it.</summary>
-    public interface ICNHV2SetupCard
-    {
-    }
-
-    public class CNHV2SetupCard : ICNHV2SetupCard
-    {
-    }
-
     public class CNHV2Grower
     {
         public string Name { get; set; }

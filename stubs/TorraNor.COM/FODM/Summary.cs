@@ -25,6 +25,7 @@ namespace TorraNor.COM.FODM
     public interface IfoSummary3
     {
         IfoProducts Products { get; }
+        IfoPrescriptions Prescriptions { get; }
         IfoMachines Machines { get; }
     }
 
@@ -51,6 +52,7 @@ namespace TorraNor.COM.FODM
     public interface IfoProduct
     {
         string Key { get; }
+        string Name { get; }
         FODM_ProductForms ProductForm { get; set; }
         FODM_ProductTypes ProductType { get; set; }
     }

@@ -66,6 +66,7 @@ namespace TorraNor.COM.Host
     public class foSummary : IfoSummary3
     {
         public IfoProducts Products { get; } = new foProducts();
+        public IfoPrescriptions Prescriptions { get; } = new foPrescriptions();
         public IfoMachines Machines { get; } = new foMachines();
     }
 
