@@ -13,7 +13,7 @@ namespace TorraNor.Utilities.CommandLines {
 		public InvalidOptionValueException(string message) : base(message) { }
 		public InvalidOptionValueException(string message, bool includeDefaultMessage) : base(message) { mIncludeDefaultMessage = includeDefaultMessage; }
 		public InvalidOptionValueException(string message, Exception innerException) : base(message, innerException) { }
-		protected InvalidOptionValueException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+		protected InvalidOptionValueException(SerializationInfo info, StreamingContext context) : base(info, context) { mIncludeDefaultMessage = info.GetBoolean("mIncludeDefaultMessage"); }
 
 		[System.Security.Permissions.SecurityPermissionAttribute(System.Security.Permissions.SecurityAction.LinkDemand, SerializationFormatter = true)]
 		public override void GetObjectData(SerializationInfo info, StreamingContext context) {

@@ -31,8 +31,9 @@ namespace TorraNor.Utilities.CommandLines {
                         // This is a value, not a parameter
                         if (clp != null) {
                             // Every later value keeps appending to this same switch until another
-                            // switch appears.
+                            // switch appears; a quoted positional value ends at its closing quote.
                             clp.Append(tmp);
+                            if (tmp.EndsWith("\"") && clp.Name.StartsWith("~")) clp = null;
                         }
                         else {
                             // This is not a proceeding parameter, assume this is a value that requires to be wrapped

@@ -33,8 +33,8 @@ namespace TorraNor.Utilities.Lists
 
 		private void _sourceList_ListChanged(object sender, System.ComponentModel.ListChangedEventArgs e) {
 			DebugTraceArgs(e);
-			if (e.ListChangedType == ListChangedType.ItemAdded) base.Add(_sourceList[e.NewIndex]);
-			else if (e.ListChangedType == ListChangedType.Reset) Clear();
+			if (e.ListChangedType == ListChangedType.ItemAdded) base.Insert(e.NewIndex + 1, _sourceList[e.NewIndex]);
+			else if (e.ListChangedType == ListChangedType.Reset) { Clear(); foreach (T Xitem in _sourceList) base.Add(Xitem); }
 			else if (e.ListChangedType == ListChangedType.ItemDeleted) {
 				//the 'blank' item that corelates to the 'null' object value is skipped.
 				T XnonMatch = null; //non-null item tells you what to remove
