@@ -17,13 +17,13 @@ using Xunit;
 
 namespace TorraNor.Tests.DevEx.DataEntry
 {
-    /// <summary>One test per job D1-D12 and alvevanFormState: controls on a shown form, driven as a user or caller would.</summary>
-    public class DataEntryJobTests : IDisposable
+    /// <summary>A shown form to place controls on (en-US culture), and ways to drive them.</summary>
+    public abstract class FormTestBase : IDisposable
     {
         private readonly Form _form = new Form { ClientSize = new Size(400, 300) };
         private readonly CultureInfo _culture = Thread.CurrentThread.CurrentCulture;
 
-        public DataEntryJobTests()
+        protected FormTestBase()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
         }
@@ -81,6 +81,11 @@ namespace TorraNor.Tests.DevEx.DataEntry
             };
             timer.Start();
         }
+    }
+
+    /// <summary>One test per job D1-D12 and alvevanFormState: controls on a shown form, driven as a user or caller would.</summary>
+    public class DataEntryJobTests : FormTestBase
+    {
 
         [Fact]
         public void D1_TextBox_LaysOutLabels_TellsUserFromCode_ShowsError()
@@ -193,7 +198,7 @@ namespace TorraNor.Tests.DevEx.DataEntry
         [Fact]
         public void D7_FileFolderBox_ButtonRunsTheDialogOfItsType()
         {
-            alvevanFileFolderBox box = Place(new alvevanFileFolderBox());
+            alvevanFileFolderBox box = Place(new alvevanFileFolderBox { Filter = "Text (*.txt)|*.txt" });
             List<string> shown = new List<string>();
             foreach (FileBoxType type in new[] { FileBoxType.File, FileBoxType.FileSaveAs, FileBoxType.Folder })
             {
@@ -201,14 +206,14 @@ namespace TorraNor.Tests.DevEx.DataEntry
                 WhenShown(f => f.GetType().DeclaringType == typeof(CommonDialog), f =>
                 {
                     object dialog = f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
-                    shown.Add(dialog.GetType().Name);
+                    shown.Add(dialog.GetType().Name + (dialog is FileDialog ? " " + ((FileDialog)dialog).Filter : ""));
                     if (dialog is FolderBrowserDialog)
                         ((FolderBrowserDialog)dialog).SelectedPath = "/tmp";
                     f.DialogResult = DialogResult.OK;
                 });
                 Click(Find<Button>(box.EditControl));
             }
-            Assert.Equal(new[] { "OpenFileDialog", "SaveFileDialog", "FolderBrowserDialog" }, shown);
+            Assert.Equal(new[] { "OpenFileDialog Text (*.txt)|*.txt", "SaveFileDialog Text (*.txt)|*.txt", "FolderBrowserDialog" }, shown);
             Assert.Equal("/tmp", box.Text);
         }
 

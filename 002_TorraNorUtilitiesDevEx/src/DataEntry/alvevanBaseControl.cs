@@ -472,7 +472,7 @@ namespace TorraNor.Utilities.DevEx.DataEntry
                     }
                     else
                     {
-                        lblSuffix.Left = lblPrefix.Width + _editControl.Width;
+                        lblSuffix.Left = _editControl.Right + 4;
                     }
                 }
             }

@@ -317,7 +317,7 @@ namespace TorraNor.Utilities.DevEx.DataEntry
                     if (PrefixWidth > 0)
                         lblSuffix.Left = PrefixWidth + controlContainerPanel.Width  + 4;
                     else
-                        lblSuffix.Left = lblPrefix.Width + controlContainerPanel.Width;
+                        lblSuffix.Left = controlContainerPanel.Right + 4;
                 }
             }
             else if (string.IsNullOrEmpty(Suffix))
