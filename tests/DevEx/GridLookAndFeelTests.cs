@@ -294,7 +294,11 @@ namespace TorraNor.Tests.DevEx.Grid
                 Type controlType = type.GetProperty("UserControl", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).PropertyType;
                 var list = (DesignerActionList)Activator.CreateInstance(type, Activator.CreateInstance(controlType));
                 foreach (DesignerActionPropertyItem item in list.GetSortedActionItems().OfType<DesignerActionPropertyItem>())
-                    Assert.True(TypeDescriptor.GetProperties(list)[item.MemberName] != null, type.Name + "." + item.MemberName);
+                {
+                    PropertyDescriptor property = TypeDescriptor.GetProperties(list)[item.MemberName];
+                    Assert.True(property != null, type.Name + "." + item.MemberName);
+                    property.SetValue(list, property.GetValue(list));
+                }
             }
 
             var spin = new alvevanSpinControl();
