@@ -156,7 +156,7 @@ namespace TorraNor.FODDs.vyg2FOD
 					{
 						// The summary loader is cast to IfoSummaryLoader3, so a loader that lacks
 						// that interface throws here and ends the loop through the catch below.
-						bRet = file.ReadAsApplied(cb, (IfoSummaryLoader3)sl);
+						bRet = ReadFile(file, cb, (IfoSummaryLoader3)sl);
 						// Moves the forwarder's base to the next file's band, so each file reports
 						// its progress from 0 to 100 within its own slice.
 						cb.Offset = cb.Offset + 100;
@@ -177,6 +177,13 @@ namespace TorraNor.FODDs.vyg2FOD
 			// Ends progress on both the normal and the exception path.
 			cb.EndProgress();
 			return bRet;
+		}
+		/// <summary>
+		/// Reads one selected file into the summary; the harvest reader reads it as harvest data.
+		/// </summary>
+		internal virtual bool ReadFile(vyg2File file, FODMCallbackForwarder cb, IfoSummaryLoader3 sl)
+		{
+			return file.ReadAsApplied(cb, sl);
 		}
 		public bool ShowAdvanced()
 		{
