@@ -106,12 +106,11 @@ namespace TorraNor.FODDs.vyg2FOD
         }
 
         /// <summary>
-        /// Valid IDs run from 0 to 49. Any other ID gives null, which a file entry shows as an
-        /// empty Crop.
+        /// Valid IDs run from 0 to 49. Any other ID throws ArgumentOutOfRangeException.
         /// </summary>
         public Crop this[int cropID]
         {
-            get { return cropID >= 0 && cropID < _crops.Count ? _crops[cropID] : null; }
+            get { return _crops[cropID]; }
         }
 
     }

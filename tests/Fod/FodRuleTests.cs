@@ -21,15 +21,12 @@ namespace TorraNor.Tests.Fod
         }
 
         [Fact]
-        public void CropTableIsLookedUpByIDAndAnUnknownIDShowsNoCrop()
+        public void CropTableIsLookedUpByID()
         {
             for (int id = 0; id < 50; id++)
                 Assert.Equal(id, Globals.Instance.Crops[id].CropID);
             Assert.Equal("Wheat-Winter", Globals.Instance.Crops[49].Name);
-            Assert.Null(Globals.Instance.Crops[50]);
-
-            vyg2File file = FodJobTests.NewFile(Path.Combine(Path.GetTempPath(), "X.cn1"), FodJobTests.NewTask(99));
-            Assert.Equal("", file.Properties["Crop"].Value);
+            Assert.Throws<ArgumentOutOfRangeException>(() => Globals.Instance.Crops[50]);
         }
     }
 }
