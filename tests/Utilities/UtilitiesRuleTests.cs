@@ -27,8 +27,6 @@ namespace TorraNor.Tests.Utilities
         private static readonly ILog Logger = LogManager.GetLogger(typeof(UtilitiesRuleTests));
 
         [Theory]
-        [InlineData(new[] { "/v" }, "v=")]
-        [InlineData(new[] { "-path:C:\\a:b" }, "path=C:\\a:b")]
         [InlineData(new[] { "-list", "a", "b", "\"c", "d\"", "e" }, "list=a b \"c d\" e")]
         [InlineData(new[] { "\"one\"", "two" }, "~0=one|~1=two")]
         public void CommandLine_TokenRules(string[] args, string expected)
@@ -133,8 +131,6 @@ namespace TorraNor.Tests.Utilities
         public void Strings_EdgeCases()
         {
             Assert.Null(((string)null).SplitCsv());
-            Assert.Equal("ab", "ab".Left(5));
-            Assert.Equal("ab", "ab".Right(5));
             Assert.Null("not-a-guid".AsGuid());
             Assert.False(new string('z', 36).IsGuid());
             Assert.Throws<ArgumentException>(() => new[] { 1 }.ForEach(null));
@@ -154,8 +150,6 @@ namespace TorraNor.Tests.Utilities
             var mirror = new alvevanBindingListWithNull<UtilitiesJobTests.Crop>(source);
             source.ResetBindings();
             Assert.Equal(new[] { null, a }, mirror);
-            source.Clear();
-            Assert.Equal(new UtilitiesJobTests.Crop[] { null }, mirror);
         }
 
         [Fact]

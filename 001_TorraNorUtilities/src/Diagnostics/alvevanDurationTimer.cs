@@ -9,15 +9,16 @@ namespace TorraNor.Utilities.Diagnostics
     public class alvevanDurationTimer
     {
         private readonly Stopwatch _stopwatch = new Stopwatch();
+        private readonly string _text;
 
+        /// <summary>
+        /// The key only names the timer in its alvevanDurationTimers; the text heads its report line.
+        /// </summary>
         public alvevanDurationTimer(string key, string text)
         {
-            Key = key;
-            Text = text;
+            _text = text;
         }
 
-        public string Key { get; private set; }
-        public string Text { get; private set; }
         public TimeSpan Elapsed { get { return _stopwatch.Elapsed; } }
 
         public void Begin() { _stopwatch.Start(); }
@@ -38,7 +39,7 @@ namespace TorraNor.Utilities.Diagnostics
 
         public override string ToString()
         {
-            return string.Format("{0}: {1}", Text, _stopwatch.Elapsed);
+            return string.Format("{0}: {1}", _text, _stopwatch.Elapsed);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace TorraNor.Utilities.Lists
 		private readonly BindingList<T> _sourceList;
 		/// <summary>
 		/// Mirrors the source list with a null entry at index 0 for the blank choice. Source items
-		/// follow from index 1, in the source's order at construction.
+		/// follow from index 1, in the source's order.
 		/// </summary>
 		public alvevanBindingListWithNull(BindingList<T> sourceList) : base() {
 			_sourceList = sourceList;
