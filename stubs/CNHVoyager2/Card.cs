@@ -15,12 +15,9 @@ namespace CNHVoyager2
 
     public class CNHV2Card : ICNHV2Card
     {
-        public string Folder { get; private set; }
-
-        /// <summary>Remembers the folder; the card's content is what was added in memory.</summary>
+        /// <summary>Tells whether the folder exists; the card's content is what was added in memory.</summary>
         public bool OpenCard(string folderFullName)
         {
-            Folder = folderFullName;
             return System.IO.Directory.Exists(folderFullName);
         }
 

@@ -5,7 +5,6 @@ namespace CNHVoyager2
 {
     public enum CNHV2OperationType
     {
-        CNHV2_OpType_Unknown = 0,
         CNHV2_OpType_Spreading = 1,
         CNHV2_OpType_DryFertilizer = 2,
         CNHV2_OpType_LiquidFertilizer = 3,
@@ -40,7 +39,6 @@ namespace CNHVoyager2
     public enum CNHV2WorkStatusType
     {
         cnhV2WorkStatusNotWorking = 0,
-        CNHV2WorkStatusTypeNotWorking = 0,
         cnhV2WorkStatusWorking = 1,
         CNHV2WorkStatusTypeWorking = 1
     }

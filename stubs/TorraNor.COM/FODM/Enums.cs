@@ -10,8 +10,7 @@ namespace TorraNor.COM.FODM
 
     public enum FODM_ColumnAlignments
     {
-        ColumnAlignment_Left = 0,
-        ColumnAlignment_Right = 1
+        ColumnAlignment_Left = 0
     }
 
     public enum FODM_MappableStates

@@ -43,9 +43,8 @@ namespace TorraNor.COM.FODM
     }
 
     /// <summary>A key that is not there gives null.</summary>
-    public interface IfoMachines : IEnumerable
+    public interface IfoMachines
     {
-        int Count { get; }
         IfoMachine this[object vKey] { get; }
     }
 
@@ -91,10 +90,9 @@ namespace TorraNor.COM.FODM
     {
     }
 
-    public interface IfoMachineUses : IEnumerable
+    public interface IfoMachineUses
     {
         int Count { get; }
-        IfoMachineUse this[object vKey] { get; }
     }
 
     public interface IfoContainer
@@ -109,7 +107,6 @@ namespace TorraNor.COM.FODM
 
     public interface IfoContainerUses : IEnumerable
     {
-        int Count { get; }
         IfoContainerUse this[object vKey] { get; }
     }
 
@@ -126,7 +123,6 @@ namespace TorraNor.COM.FODM
 
     public interface IfoComponentUses : IEnumerable
     {
-        int Count { get; }
         IfoComponentUse this[object vKey] { get; }
     }
 
@@ -145,7 +141,6 @@ namespace TorraNor.COM.FODM
 
     public interface IfoSensorUses : IEnumerable
     {
-        int Count { get; }
         IfoSensorUse this[object vKey] { get; }
     }
 
@@ -153,9 +148,8 @@ namespace TorraNor.COM.FODM
     {
     }
 
-    public interface IfoProductUses : IEnumerable
+    public interface IfoProductUses
     {
-        int Count { get; }
         IfoProductUse this[object vKey] { get; }
     }
 }

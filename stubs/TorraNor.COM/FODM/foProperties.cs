@@ -1,6 +1,5 @@
 // Stands in for the host program's property bag, the class the plug-in creates by ProgID
 // "FODM.foProperties"; written from part 003's callers.
-using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
@@ -22,11 +21,9 @@ namespace TorraNor.COM.FODM
 
     /// <summary>Keeps the properties in the order they were created.</summary>
     [ProgId("FODM.foProperties"), ClassInterface(ClassInterfaceType.AutoDispatch)]
-    public class foProperties : IfoProperties, IEnumerable
+    public class foProperties : IfoProperties
     {
         private readonly List<foProperty> _items = new List<foProperty>();
-
-        public int Count { get { return _items.Count; } }
 
         public IfoProperty this[string sKey]
         {
@@ -39,7 +36,5 @@ namespace TorraNor.COM.FODM
             _items.Add(p);
             return p;
         }
-
-        public IEnumerator GetEnumerator() { return _items.GetEnumerator(); }
     }
 }

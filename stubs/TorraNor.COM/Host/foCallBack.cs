@@ -8,16 +8,12 @@ namespace TorraNor.COM.Host
     public class foCallBack : IfoCallBack
     {
         public bool Continue { get; set; } = true;
-        public double Min { get; private set; }
         public double Max { get; private set; }
-        public int Starts { get; private set; }
         public int Ends { get; private set; }
         public List<double> Values { get; } = new List<double>();
 
         public void StartProgress(FODM_ProgressTypes eType, double dMin, double dMax)
         {
-            Starts++;
-            Min = dMin;
             Max = dMax;
         }
 

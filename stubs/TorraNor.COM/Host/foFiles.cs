@@ -12,8 +12,6 @@ namespace TorraNor.COM.Host
 
         public int Count { get { return _items.Count; } }
 
-        public IfoFile this[int index] { get { return _items[index - 1]; } }
-
         public void Add(IfoFile oFile)
         {
             _items.Add(oFile);
