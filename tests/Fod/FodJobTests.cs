@@ -69,28 +69,13 @@ namespace TorraNor.Tests.Fod
             Assert.Equal(0, loader.Device.Files.Count);
         }
 
-        internal static CNHV2Task NewTask(int cropID)
-        {
-            return new CNHV2Task { Name = "T1", OperationName = "Planting", OperationType = CNHV2OperationType.CNHV2_OpType_Planting,
-                TaskStartTime = new DateTime(2021, 5, 3, 8, 30, 0), AreaSummary = 43560, CropID = cropID, SUID = "1234" };
-        }
-
-        internal static vyg2File NewFile(string folder, CNHV2Task task)
-        {
-            CNHV2Card card = new CNHV2Card();
-            CNHV2Farm farm = new CNHV2Farm { Name = "North", GrowerSUID = "7", GrowerName = "Smith" };
-            CNHV2Field field = new CNHV2Field { Name = "Back 40" };
-            card.FarmCollection.Add(farm);
-            farm.FieldCollection.Add(field);
-            field.TaskCollection.Add(task);
-            return new vyg2File(new DirectoryInfo(folder), card, new Grower("Smith", "7"), farm, field, task);
-        }
-
         [Fact]
         public void F3_FileEntryFromACardTaskShowsItsProperties()
         {
-            CNHV2Task task = NewTask(1);
-            vyg2File file = NewFile(Path.Combine(_dir, "Repository"), task);
+            CNHV2Task task = new CNHV2Task { Name = "T1", OperationName = "Planting", OperationType = CNHV2OperationType.CNHV2_OpType_Planting,
+                TaskStartTime = new DateTime(2021, 5, 3, 8, 30, 0), AreaSummary = 43560, CropID = 1, SUID = "1234" };
+            vyg2File file = new vyg2File(new DirectoryInfo(Path.Combine(_dir, "Repository")), new CNHV2Card(), new Grower("Smith", "7"),
+                new CNHV2Farm { Name = "North" }, new CNHV2Field { Name = "Back 40" }, task);
             Func<string, object> p = key => file.Properties[key].Value;
             Assert.Equal("Smith", p("Grower"));
             Assert.Equal("North", p("Farm"));

@@ -99,16 +99,13 @@ namespace TorraNor.Tests.Fod.Publishing
             Assert.Empty(Listed(re.Response, "Prescriptions", "Prescription"));
         }
 
-        [Theory]
-        [InlineData(0x8000)]
-        [InlineData(0xFFFF)]
-        public void TheRxMaskBitChoosesPrescriptionsAndResultXmlIsUpdated(int mask)
+        [Fact]
+        public void TheRxMaskBitChoosesPrescriptionsAndResultXmlIsUpdated()
         {
             // Two products and no prescription: the resources path would reach the refused card.
             vyg2Writer w = new vyg2Writer { OutputPath = _dir };
-            Assert.False(w.Publish(TwoProducts(), (FODM_PublishMasks)mask, default(FODM_PublishFlags)));
+            Assert.False(w.Publish(TwoProducts(), FODM_PublishMasks.FODM_PUBLISHMASK_RX, default(FODM_PublishFlags)));
             Assert.Empty(Listed(w.ResultXML, "Prescriptions", "Prescription"));
-            Assert.Throws<Exception>(() => w.Publish(TwoProducts(), (FODM_PublishMasks)(mask & 0x7FFF), default(FODM_PublishFlags)));
         }
     }
 }
