@@ -51,7 +51,7 @@ namespace DevExpress.XtraEditors
         protected virtual void OnEditorButtonClick(EditorButton button)
         {
             if (ButtonClick != null)
-                ButtonClick(this, new ButtonPressedEventArgs(button));
+                ButtonClick(this, new ButtonPressedEventArgs());
         }
 
         /// <summary>Up or down button of a spin entry pressed.</summary>
@@ -145,7 +145,6 @@ namespace DevExpress.XtraEditors
         public decimal Value
         {
             get { return EditValue is decimal ? (decimal)EditValue : 0m; }
-            set { EditValue = value; }
         }
 
         protected override RepositoryItem CreateRepositoryItem()
@@ -199,16 +198,6 @@ namespace DevExpress.XtraEditors
     /// <summary>A text editor showing its text as a link; Ctrl+click opens it.</summary>
     public class HyperLinkEdit : ButtonEdit
     {
-        public new RepositoryItemHyperLinkEdit Properties
-        {
-            get { return (RepositoryItemHyperLinkEdit)base.Properties; }
-        }
-
-        protected override RepositoryItem CreateRepositoryItem()
-        {
-            return new RepositoryItemHyperLinkEdit();
-        }
-
         protected override void ApplyProperties()
         {
             base.ApplyProperties();

@@ -10,18 +10,15 @@ namespace DevExpress.XtraEditors.Controls
     {
         Default = 0,
         NoBorder = 1,
-        Simple = 2,
         UltraFlat = 4,
         Style3D = 8
     }
 
     public enum ButtonPredefines
     {
-        Glyph,
         Combo,
         Ellipsis,
-        SpinUp,
-        SpinDown
+        SpinUp
     }
 
     public enum TextEditStyles
@@ -32,8 +29,6 @@ namespace DevExpress.XtraEditors.Controls
 
     public enum SearchMode
     {
-        OnlyInPopup,
-        AutoComplete,
         AutoFilter
     }
 
@@ -67,16 +62,6 @@ namespace DevExpress.XtraEditors.Controls
         public int Count
         {
             get { return _buttons.Count; }
-        }
-
-        public EditorButton this[int index]
-        {
-            get { return _buttons[index]; }
-        }
-
-        public void Add(EditorButton button)
-        {
-            AddRange(new[] { button });
         }
 
         public void AddRange(EditorButton[] buttons)
@@ -148,10 +133,6 @@ namespace DevExpress.XtraEditors.Controls
     /// <summary>A column of a look-up edit's drop-down list.</summary>
     public class LookUpColumnInfo
     {
-        public LookUpColumnInfo()
-        {
-        }
-
         public LookUpColumnInfo(string fieldName, string caption)
         {
             FieldName = fieldName;
@@ -165,31 +146,14 @@ namespace DevExpress.XtraEditors.Controls
 
     public class LookUpColumnInfoCollection : CollectionBase
     {
-        public LookUpColumnInfo this[int index]
-        {
-            get { return (LookUpColumnInfo)List[index]; }
-        }
-
         public int Add(LookUpColumnInfo column)
         {
             return List.Add(column);
-        }
-
-        public void AddRange(LookUpColumnInfo[] columns)
-        {
-            foreach (LookUpColumnInfo column in columns)
-                List.Add(column);
         }
     }
 
     public class ButtonPressedEventArgs : EventArgs
     {
-        public ButtonPressedEventArgs(EditorButton button)
-        {
-            Button = button;
-        }
-
-        public EditorButton Button { get; private set; }
     }
 
     public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);

@@ -10,7 +10,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     public enum ErrorType
     {
         None,
-        Default,
         Information,
         Warning,
         Critical
@@ -25,15 +24,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         private readonly Dictionary<Control, string> _errors = new Dictionary<Control, string>();
         private readonly Dictionary<Control, ErrorType> _types = new Dictionary<Control, ErrorType>();
         private readonly Dictionary<ErrorType, ErrorProvider> _providers = new Dictionary<ErrorType, ErrorProvider>();
-
-        public DXErrorProvider()
-        {
-        }
-
-        public DXErrorProvider(IContainer container)
-        {
-            container.Add(this);
-        }
 
         public string GetError(Control control)
         {

@@ -4,8 +4,6 @@ namespace DevExpress.Data
 {
     public enum ColumnSortOrder
     {
-        None,
-        Ascending,
-        Descending
+        None
     }
 }

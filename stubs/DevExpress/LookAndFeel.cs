@@ -38,15 +38,12 @@ namespace DevExpress.LookAndFeel
 
         public UserLookAndFeel(object owner)
         {
-            Owner = owner;
         }
 
         public static UserLookAndFeel Default
         {
             get { return _default; }
         }
-
-        public object Owner { get; private set; }
 
         /// <summary>The look and feel whose settings are in force for this one.</summary>
         public UserLookAndFeel ActiveLookAndFeel
@@ -110,8 +107,6 @@ namespace DevExpress.LookAndFeel
     /// <summary>Component that designers drop on a form to carry the application's look and feel.</summary>
     public class DefaultLookAndFeel : Component
     {
-        public DefaultLookAndFeel() { }
-
         public DefaultLookAndFeel(IContainer container)
         {
             container.Add(this);

@@ -46,7 +46,7 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>The percentage text, shown when ShowTitle is on.</summary>
-        public string Title
+        private string Title
         {
             get { return Position.ToString(CultureInfo.CurrentCulture) + "%"; }
         }
@@ -96,14 +96,8 @@ namespace DevExpress.XtraEditors
             get { return (RepositoryItemMarqueeProgressBar)base.Properties; }
         }
 
-        /// <summary>The left edge of the moving block, in pixels.</summary>
-        public int Offset
-        {
-            get { return _offset; }
-        }
-
         /// <summary>Moves the block one step, wrapping round at the right end.</summary>
-        public void Step()
+        private void Step()
         {
             int block = Math.Max(1, Width * BlockWidthPercent / 100);
             _offset += Math.Max(1, Width / 50);

@@ -112,10 +112,6 @@ namespace DevExpress.XtraEditors.Repository
     {
     }
 
-    public class RepositoryItemHyperLinkEdit : RepositoryItemButtonEdit
-    {
-    }
-
     public class RepositoryItemComboBox : RepositoryItemPopupBase
     {
         public RepositoryItemComboBox()

@@ -314,9 +314,6 @@ namespace DevExpress.XtraEditors
             _box.ForeColor = p.Appearance.Options.UseForeColor ? p.Appearance.ForeColor : ForeColor;
             switch (p.Appearance.TextOptions.HAlignment)
             {
-                case DevExpress.Utils.HorzAlignment.Center:
-                    _box.TextAlign = HorizontalAlignment.Center;
-                    break;
                 case DevExpress.Utils.HorzAlignment.Far:
                     _box.TextAlign = HorizontalAlignment.Right;
                     break;

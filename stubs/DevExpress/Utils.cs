@@ -10,23 +10,20 @@ namespace DevExpress.Utils
     {
         Default,
         Near,
-        Center,
         Far
     }
 
     public enum WordWrap
     {
         Default,
-        Wrap,
-        NoWrap
+        Wrap
     }
 
     public enum FormatType
     {
         None,
         Numeric,
-        DateTime,
-        Custom
+        DateTime
     }
 
     /// <summary>Which appearance settings are in force.</summary>

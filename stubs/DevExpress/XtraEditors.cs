@@ -14,7 +14,6 @@ namespace DevExpress.XtraEditors
     public enum HighlightStyle
     {
         Default,
-        Standard,
         Skinned
     }
 
@@ -157,9 +156,6 @@ namespace DevExpress.XtraEditors
             {
                 case HorzAlignment.Far:
                     TextAlign = ContentAlignment.TopRight;
-                    break;
-                case HorzAlignment.Center:
-                    TextAlign = ContentAlignment.TopCenter;
                     break;
                 default:
                     TextAlign = ContentAlignment.TopLeft;

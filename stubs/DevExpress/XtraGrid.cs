@@ -293,15 +293,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
-        {
-            PrevFocusedRowHandle = prevFocusedRowHandle;
-            FocusedRowHandle = focusedRowHandle;
-        }
-
-        public int PrevFocusedRowHandle { get; private set; }
-
-        public int FocusedRowHandle { get; private set; }
     }
 
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
@@ -399,11 +390,6 @@ namespace DevExpress.XtraGrid.Views.Base
                 GridControl.Bind();
         }
 
-        public void PopulateColumns()
-        {
-            PopulateColumns(GridControl != null ? GridControl.BoundList : null);
-        }
-
         /// <summary>Reads the rows of the data source again.</summary>
         public void RefreshData()
         {
@@ -474,7 +460,7 @@ namespace DevExpress.XtraGrid.Views.Base
             int previous = _lastFocusedRow;
             _lastFocusedRow = FocusedRowHandle;
             if (previous != _lastFocusedRow && FocusedRowChanged != null)
-                FocusedRowChanged(this, new FocusedRowChangedEventArgs(previous, _lastFocusedRow));
+                FocusedRowChanged(this, new FocusedRowChangedEventArgs());
         }
 
         private GridColumn ColumnAt(int columnIndex)
