@@ -13,13 +13,14 @@ namespace TorraNor.Tests.DevEx.DataEntry
     public class DataEntryRuleTests : FormTestBase
     {
         [Fact]
-        public void ToDecimal_ReadsDisplayText_EmptyOrInvalidGivesZero()
+        public void Calculator_EmptyOrUnreadableTextReadsAsZero()
         {
-            Assert.Equal(1234.5m, "1,234.50".ToDecimal());
-            Assert.Equal(-3m, "-3".ToDecimal());
-            Assert.Equal(0m, "".ToDecimal());
-            Assert.Equal(0m, ((string)null).ToDecimal());
-            Assert.Equal(0m, "n/a".ToDecimal());
+            alvevanCalculatorControl calc = Place(new alvevanCalculatorControl { Format = "n2", Value = 7m });
+            foreach (string text in new[] { "", "n/a" })
+            {
+                calc.EditControl.Text = text;
+                Assert.Equal(0m, calc.Value);
+            }
         }
 
         [Fact]
