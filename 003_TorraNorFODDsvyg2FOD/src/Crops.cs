@@ -56,7 +56,7 @@ namespace TorraNor.FODDs.vyg2FOD
             _crops.Add( new Crop(  0, "Beans-Soybeans",    "Beans",  "Low",  13.0, 60.0) );
             _crops.Add( new Crop(  1, "Corn",              "Corn",   "High", 15.50,56.0) );
             _crops.Add( new Crop(  2, "Wheat",             "Cereal", "Low",  13.5, 60.0) );
-            _crops.Add( new Crop(  3, "Oats",              "Cereal", "Low",   4.0, 32.0) );
+            _crops.Add( new Crop(  3, "Oats",              "Cereal", "Low",  14.0, 32.0) );
             _crops.Add( new Crop(  4, "Rye-Winter",        "Cereal", "Low",  14.00,56.0) );
             _crops.Add( new Crop(  5, "Barley-Winter",     "Cereal", "Low",  14.5, 48.0) );
             _crops.Add( new Crop(  6, "Sorghum",           "Cereal", "Low",  15.50,56.0) );

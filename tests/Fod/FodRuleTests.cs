@@ -26,6 +26,7 @@ namespace TorraNor.Tests.Fod
             for (int id = 0; id < 50; id++)
                 Assert.Equal(id, Globals.Instance.Crops[id].CropID);
             Assert.Equal("Wheat-Winter", Globals.Instance.Crops[49].Name);
+            Assert.Equal(14.0, Globals.Instance.Crops[3].TargetMC);
             Assert.Throws<ArgumentOutOfRangeException>(() => Globals.Instance.Crops[50]);
         }
     }
