@@ -170,9 +170,9 @@ namespace TorraNor.FODDs.vyg2FOD
 			}
 			catch (Exception exp)
 			{
-				// An exception is swallowed, and bRet keeps its last value, so this can still
-				// return true after an error.
+				// An exception ends the loop and is reported as a failed read.
 				Debug.WriteLine(exp.Message + "\r\n" + exp.StackTrace);
+				bRet = false;
 			}
 			// Ends progress on both the normal and the exception path.
 			cb.EndProgress();

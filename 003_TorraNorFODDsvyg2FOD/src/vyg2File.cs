@@ -443,6 +443,7 @@ namespace TorraNor.FODDs.vyg2FOD
             catch(Exception ex)
             {
                 System.Diagnostics.Debug.WriteLine(ex.Message + "\r\n" + ex.StackTrace);
+                canContinue = false;
             }
 
             return canContinue;
@@ -599,6 +600,7 @@ namespace TorraNor.FODDs.vyg2FOD
             catch(Exception ex)
             {
                 System.Diagnostics.Debug.WriteLine(ex.Message + "\r\n" + ex.StackTrace);
+                canContinue = false;
             }
 
             return canContinue;

@@ -70,7 +70,7 @@ namespace TorraNor.Tests.Fod.Reading
                 new CNHV2Farm { Name = "North\tFarm" }, new CNHV2Field { Name = "Field 9" }, task);
         }
 
-        static bool Read(IfoFODD reader, foSummaryLoader sl, foCallBack cb, params vyg2File[] files)
+        static bool Read(IfoFODD reader, IfoSummaryLoader sl, foCallBack cb, params vyg2File[] files)
         {
             foFiles list = new foFiles();
             foreach (vyg2File f in files)
@@ -152,7 +152,15 @@ namespace TorraNor.Tests.Fod.Reading
             Assert.Equal(new double[] { 50 }, cb.Values);
             Assert.Equal(999, sl.Regions["A"].Sites.Count);
             Assert.Null(sl.Regions["B"]);
+
+            // A read that fails is reported as failed: a loader without IfoSummaryLoader3, and a
+            // task whose first channel recorded nothing (its empty sample throws).
+            Assert.False(Read(new vyg2AsAppliedReader(), new BareLoader(), new foCallBack(), file("A")));
+            Assert.False(Read(new vyg2AsAppliedReader(), new foSummaryLoader(), new foCallBack(), File(card, CNHV2OperationType.CNHV2_OpType_Spraying, "E",
+                Dataset(CNHV2DatasetType.CNHV2DatasetTypeAsAppliedData, null), Dataset(CNHV2DatasetType.CNHV2DatasetTypeAsAppliedData, null, Many(2)))));
         }
+
+        class BareLoader : IfoSummaryLoader { }
 
         [Fact]
         public void F5_HarvestReadsFlowMoistureStatesAndDropsTheExcludedBox()
@@ -179,6 +187,12 @@ namespace TorraNor.Tests.Fod.Reading
             Assert.Equal("North_Farm", sl.DeviceProperties["Farm"]);
             Assert.Equal("Load_7", sl.DeviceProperties["Load"]);
             Assert.Equal("Corn", sl.DeviceProperties["Commodity"]);
+
+            // A harvest read that fails is reported as failed: the task's region was already set
+            // up by the as-applied reader, so the combine's sensors are missing.
+            vyg2File both = File(new CNHV2Card(), CNHV2OperationType.CNHV2_OpType_Harvesting, "B", Dataset(CNHV2DatasetType.CNHV2DatasetTypeHarvestData, null, Sample(1)));
+            Assert.True(Read(new vyg2AsAppliedReader(), sl, new foCallBack(), both));
+            Assert.False(Read(new vyg2GrainReader(), sl, new foCallBack(), both));
         }
 
         [Fact]
