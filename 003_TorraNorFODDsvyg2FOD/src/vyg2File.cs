@@ -300,12 +300,18 @@ namespace TorraNor.FODDs.vyg2FOD
             ImpsUOMValue mo = Globals.Instance.UOM.GetUOMValue(MPS_UOM_Units.PercentWMass, MPS_UOM_Units.None);
             bool canContinue = true;
             long record = 0;
+            long records = 0;
             DateTime epoch = new DateTime(1970, 1, 1);
 
             try
             {
-                // The dataset collection is indexed from 1, so the loop runs 1..Count inclusive.
-                for (int i = 1; i <= _task.DatasetCollection.Count; i++)
+                // Progress runs over the samples of all harvest datasets of the task.
+                foreach (ICNHV2Dataset d in _task.DatasetCollection)
+                    if (d.Type == CNHV2DatasetType.CNHV2DatasetTypeHarvestData)
+                        records += d.DatasetSampleCollection.Count;
+                // The dataset collection is indexed from 1, so the loop runs 1..Count inclusive,
+                // and stops after a dataset whose reading was cancelled.
+                for (int i = 1; canContinue && i <= _task.DatasetCollection.Count; i++)
                 {
                     ICNHV2Dataset dset = _task.DatasetCollection[i];
                     // Only harvest datasets become sites; any other dataset type in the task is
@@ -360,7 +366,7 @@ namespace TorraNor.FODDs.vyg2FOD
                             // false, reading stops and false is passed back to the caller.
                             if (record % 1000 == 0)
                             {
-                                canContinue = cb.Progress((record * 100) / dset.DatasetSampleCollection.Count);
+                                canContinue = cb.Progress((record * 100) / records);
                                 if (canContinue == false) break;
                             }
 
