@@ -18,10 +18,10 @@ namespace TorraNor.FODDs.vyg2FOD
     public class vyg2Writer : TorraNor.COM.FODM.IfoPublisher, TorraNor.COM.FODM.IfoSyncFODD, _vyg2Writer
     {
         /// <summary>
-        /// This mask has every one of the low 15 bits set, so PublishResources passes all publish
-        /// mask bits to Publish.
+        /// This mask has every one of the low 15 bits set except the RX bit, so PublishResources
+        /// passes every publish mask bit but prescriptions to Publish.
         /// </summary>
-        private const int AllMask = 0x7FFF;
+        private const int AllMask = 0x7FFF & ~(int)FODM_PublishMasks.FODM_PUBLISHMASK_RX;
 
         private IfoCallBack _callback;
         private XmlWriter _response;
