@@ -200,7 +200,9 @@ namespace TorraNor.Tests.DevEx.Grid
                     GridView view = (GridView)grid.MainView;
                     SimpleButton climb = Find<SimpleButton>(form, "btnClimb");
                     Assert.Equal(new[] { "Parent", "Child" }, tables.Properties.Items.Cast<string>());
-                    Assert.Equal("Child", tables.EditValue);
+                    Assert.Equal("Parent", tables.EditValue);
+                    Assert.Equal("2", Find<LabelControl>(form, "lblRecordCount").Text);
+                    tables.SelectedItem = "Child";
                     Assert.Equal("3", Find<LabelControl>(form, "lblRecordCount").Text);
                     Assert.Equal(new[] { "Id", "ParentId", "Qty" }, view.Columns.Select(c => c.FieldName));
                     Assert.Equal(4, view.GetRowCellValue(1, "Qty"));

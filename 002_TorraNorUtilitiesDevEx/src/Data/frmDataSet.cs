@@ -199,9 +199,9 @@ namespace TorraNor.Utilities.DevEx.Data
             {
                 this.cboMember.Properties.Items.Add(dt.TableName);
             }
-            // Selects the second table, which raises SelectedIndexChanged and binds the grid. The
-            // data set must therefore hold at least two tables.
-            cboMember.SelectedIndex = 1;
+            // Selects the first table, which raises SelectedIndexChanged and binds the grid. With
+            // no tables nothing is selected and the grid stays empty.
+            cboMember.SelectedIndex = dataSet.Tables.Count > 0 ? 0 : -1;
         }
         private void frmDataSet_FormClosing(object sender, FormClosingEventArgs e)
         {
