@@ -332,8 +332,6 @@ namespace DevExpress.XtraEditors
         /// <summary>One calculator key: a digit or point extends the entry, an operator applies the pending one.</summary>
         private void Press(char c)
         {
-            if (c == '.' && !Properties.Mask.IsValidInput("0.1"))
-                return;
             if (char.IsDigit(c) || c == '.')
             {
                 string entry = _entry ?? string.Empty;
