@@ -176,11 +176,12 @@ namespace TorraNor.Tests.DevEx.DataEntry
             Assert.Equal("13", calc.EditControl.Text);
             Assert.Equal(13m, calc.Value);
 
-            // Typing opens the calculator; Return finishes the pending sum and closes it.
-            foreach (Keys key in new[] { Keys.D2, Keys.Add, Keys.D3, Keys.Return })
+            // Typing opens the calculator; Return finishes the pending sum and closes it. With
+            // integers only, the decimal key is dropped.
+            foreach (Keys key in new[] { Keys.D2, Keys.Add, Keys.D3, Keys.Decimal, Keys.D5, Keys.Return })
                 Key(calc.EditControl, key);
             Assert.False(calc.EditControl.IsPopupOpen);
-            Assert.Equal(5m, calc.Value);
+            Assert.Equal(37m, calc.Value);
         }
 
         [Fact]

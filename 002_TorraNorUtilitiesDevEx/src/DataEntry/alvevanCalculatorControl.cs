@@ -102,10 +102,9 @@ namespace TorraNor.Utilities.DevEx.DataEntry
                 {
                     if (editSender.IsPopupOpen)
                     {
-                        // The decimal key is dropped only while the popup is open under a RegEx
-                        // mask. AllowIntegersOnly and EditMask both set a Numeric mask, so after
-                        // either one the key passes through.
-                        if (_editControl.Properties.Mask.MaskType == DevExpress.XtraEditors.Mask.MaskType.RegEx)
+                        // The decimal key is dropped while the popup is open and only integers
+                        // are allowed.
+                        if (AllowIntegersOnly)
                         {
                             e.SuppressKeyPress = true;
                         }
