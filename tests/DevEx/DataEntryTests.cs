@@ -174,7 +174,7 @@ namespace TorraNor.Tests.DevEx.DataEntry
             calc.AllowIntegersOnly = true;
             calc.Value = 12.7m;
             Assert.Equal("13", calc.EditControl.Text);
-            Assert.Equal(13m, calc.Value);
+            Assert.Equal(12.7m, calc.Value);
 
             // Typing opens the calculator; Return finishes the pending sum and closes it. With
             // integers only, the decimal key is dropped.

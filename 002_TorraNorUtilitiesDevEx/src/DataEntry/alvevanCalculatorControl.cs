@@ -137,9 +137,9 @@ namespace TorraNor.Utilities.DevEx.DataEntry
         {
             get
             {
-                // Read back by converting the editor's Text rather than EditValue, so the result
-                // follows what the text holds.
-                return this._editControl.Text.ToDecimal();
+                // Read back from EditValue rather than the formatted Text, so decimals the display
+                // format hides are kept. No value reads as 0.
+                return Convert.ToString(this._editControl.EditValue).ToDecimal();
             }
             set
             {
