@@ -1,5 +1,6 @@
 // Stand-in for DevExpress (namespace DevExpress.LookAndFeel), written from this project's callers only.
 // Not DevExpress code: the look and feel holds the active style and skin name; nothing is skin-painted.
+using System;
 using System.ComponentModel;
 
 namespace DevExpress.LookAndFeel
@@ -10,17 +11,18 @@ namespace DevExpress.LookAndFeel
         UltraFlat,
         Style3D,
         Office2003,
-        Skin,
-        WindowsXP
+        Skin
     }
 
-    /// <summary>
-    /// The active style is typed LookAndFeelStyle, so the names compared with it are constants of
-    /// that enum.
-    /// </summary>
-    public static class ActiveLookAndFeelStyle
+    /// <summary>The style in force: a LookAndFeelStyle, or WindowsXP while the XP theme is on.</summary>
+    public enum ActiveLookAndFeelStyle
     {
-        public const LookAndFeelStyle Skin = LookAndFeelStyle.Skin;
+        Flat,
+        UltraFlat,
+        Style3D,
+        Office2003,
+        WindowsXP,
+        Skin
     }
 
     /// <summary>
@@ -52,9 +54,13 @@ namespace DevExpress.LookAndFeel
         }
 
         /// <summary>The style set last, or WindowsXP while the XP theme is on.</summary>
-        public LookAndFeelStyle ActiveStyle
+        public ActiveLookAndFeelStyle ActiveStyle
         {
-            get { return ActiveLookAndFeel._useWindowsXPTheme ? LookAndFeelStyle.WindowsXP : ActiveLookAndFeel._style; }
+            get
+            {
+                return ActiveLookAndFeel._useWindowsXPTheme ? ActiveLookAndFeelStyle.WindowsXP
+                    : (ActiveLookAndFeelStyle)Enum.Parse(typeof(ActiveLookAndFeelStyle), ActiveLookAndFeel._style.ToString());
+            }
         }
 
         public string ActiveSkinName

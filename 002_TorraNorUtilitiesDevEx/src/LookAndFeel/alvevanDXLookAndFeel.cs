@@ -63,20 +63,20 @@ namespace TorraNor.Utilities.DevEx.LookAndFeel
 		{ 
 			get
 			{
-                LookAndFeelStyle lookAndFeelStyle = UserLookAndFeel.Default.ActiveStyle;
+                ActiveLookAndFeelStyle lookAndFeelStyle = UserLookAndFeel.Default.ActiveStyle;
                 // The XP theme flag is tested first because it overrides ActiveStyle; checking the
                 // style first would report the wrong name while the theme is on.
                 if (UserLookAndFeel.Default.ActiveLookAndFeel.UseWindowsXPTheme)
 			        return "Windows XP Theme";
-			    if (lookAndFeelStyle == LookAndFeelStyle.Style3D)
+			    if (lookAndFeelStyle == ActiveLookAndFeelStyle.Style3D)
 					return "3D Borders";
-				if (lookAndFeelStyle == LookAndFeelStyle.Flat)
+				if (lookAndFeelStyle == ActiveLookAndFeelStyle.Flat)
 					return "Flat";
-				if (lookAndFeelStyle == LookAndFeelStyle.UltraFlat)
+				if (lookAndFeelStyle == ActiveLookAndFeelStyle.UltraFlat)
 					return "UltraFlat";
-				if (lookAndFeelStyle == LookAndFeelStyle.Office2003)
+				if (lookAndFeelStyle == ActiveLookAndFeelStyle.Office2003)
 					return "Office 2003";
-				if (lookAndFeelStyle == LookAndFeelStyle.Skin)
+				if (lookAndFeelStyle == ActiveLookAndFeelStyle.Skin)
 					return "Skins";
 				return "Office 2003";
 			}
