@@ -462,7 +462,7 @@ namespace TorraNor.Utilities.DevEx.DataEntry
                 _editControl.Width = Width - _editControl.Left - SuffixWidth;
                 if (SuffixAlignRight)
                 {
-                    lblSuffix.Left = Width -GetControlTextLength(lblSuffix) + 4;
+                    lblSuffix.Left = Width -GetControlTextLength(lblSuffix) - 4;
                 }
                 else
                 {

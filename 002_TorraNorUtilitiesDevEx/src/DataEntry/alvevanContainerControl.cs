@@ -311,7 +311,7 @@ namespace TorraNor.Utilities.DevEx.DataEntry
             {
                 controlContainerPanel.Width = Width - controlContainerPanel.Left - SuffixWidth;
                 if (SuffixAlignRight)
-                    lblSuffix.Left = Width - GetControlTextLength(lblSuffix) + 4;
+                    lblSuffix.Left = Width - GetControlTextLength(lblSuffix) - 4;
                 else
                 {
                     if (PrefixWidth > 0)
