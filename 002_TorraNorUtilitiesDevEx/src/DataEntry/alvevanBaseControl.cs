@@ -65,9 +65,10 @@ namespace TorraNor.Utilities.DevEx.DataEntry
         {
             if (DisableAutoSelect)
             {
-                // With auto-select off, the caret is moved to the end of the text.
-                _editControl.SelectionStart = _editControl.Text.Length;
+                // With auto-select off, the selection is reset and the caret moved to the end of
+                // the text.
                 _editControl.Reset();
+                _editControl.SelectionStart = _editControl.Text.Length;
             }
             else
             {
