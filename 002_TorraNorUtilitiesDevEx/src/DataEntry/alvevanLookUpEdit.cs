@@ -129,7 +129,7 @@ namespace TorraNor.Utilities.DevEx.DataEntry
 
         public override void SetControlOptions(LookUpEdit editControl)
         {
-            _editControl.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder | DevExpress.XtraEditors.Controls.BorderStyles.Style3D | DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
+            _editControl.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
             _editControl.BackColor = Color.WhiteSmoke;  
 
             // Shown in the edit box whenever EditValue is null.
