@@ -402,6 +402,20 @@ namespace TorraNor.Tests.Utilities
         {
             Assert.Equal(3, alvevanProcesses.ShellAndWait("/bin/sh", "-c \"exit 3\""));
             Assert.False(alvevanPDFPrinter.PrintPDFFile("report.pdf"));
+
+            // Under Mono Program Files is "", so the reader is looked up in .\Adobe: a script there
+            // records the arguments the reader gets.
+            string args = Path.GetTempFileName();
+            Directory.CreateDirectory("Adobe");
+            try
+            {
+                File.WriteAllText(@"Adobe/acrord32.exe", "#!/bin/sh\necho \"$@\" > " + args + "\n");
+                Assert.Equal(0, alvevanProcesses.ShellAndWait("/bin/chmod", "+x Adobe/acrord32.exe"));
+                Assert.True(alvevanPDFPrinter.PrintPDFFile("my report.pdf"));
+                for (int i = 0; i < 50 && new FileInfo(args).Length == 0; i++) Thread.Sleep(100);
+                Assert.Equal("/p /h my report.pdf", File.ReadAllText(args).Trim());
+            }
+            finally { Directory.Delete("Adobe", true); File.Delete(args); }
         }
 
         [Fact]

@@ -19,10 +19,12 @@ namespace TorraNor.Utilities.Printing
                 Process p = new Process();
                 p.EnableRaisingEvents = false;
                 p.StartInfo.FileName = exe;
-                // The quotes make a path with spaces reach the reader as one argument.
-                p.StartInfo.Arguments = "\"" + filename + "\"";
+                // /p /h is the reader's print switch, the one its shell "print" verb passes: it opens
+                // the print dialog for the file, minimized. The quotes keep a path with spaces whole.
+                p.StartInfo.Arguments = "/p /h \"" + filename + "\"";
                 // This does not wait for the reader. True only means the process started.
                 p.Start();
+                p.Dispose();
 
                 return true;
             }
