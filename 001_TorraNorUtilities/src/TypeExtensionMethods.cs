@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 
 namespace TorraNor.Utilities
@@ -7,13 +8,14 @@ namespace TorraNor.Utilities
     public static class TypeExtensionMethods
     {
         /// <summary>
-        /// Lists each public property of the Type object as "Name: value" lines. Written as
+        /// Lists each public static property of the described type as "Name: value" lines; a Type
+        /// holds no instance, so instance properties have no value to list. Written as
         /// t.ToString(), the instance method wins, so this runs only when called as
         /// TypeExtensionMethods.ToString(t).
         /// </summary>
         public static string ToString(this Type source) {
 
-            var props = source.GetProperties();
+            var props = source.GetProperties(BindingFlags.Public | BindingFlags.Static);
             var sb = new StringBuilder();
             foreach (var p in props) {
                 sb.Append(p.Name);

@@ -218,6 +218,7 @@ namespace TorraNor.Tests.Utilities
         {
             public static int A { get { return 1; } }
             public static string B { get { return "x"; } }
+            public int C { get; set; }
         }
 
         [Fact]
