@@ -20,6 +20,7 @@ namespace TorraNor.Utilities
 		private alvevanConnectionState _state;
 		private System.Threading.Timer _timer;
 		private int _waitTime = 2500;
+		private int _checking;
 
 		public alvevanConnectionMonitor()
 		{
@@ -62,26 +63,40 @@ namespace TorraNor.Utilities
 		/// </summary>
 		private void TimerTick(object notused)
 		{
-			// The checks run on a thread-pool thread. Only one runs at a time because the next one
-			// is scheduled after this one finishes.
-			bool current = IsNetworkConnected();
-			if (current)
+			// The checks run on a thread-pool thread. Only one runs at a time: the next one is
+			// scheduled after this one finishes, and a tick that WaitTime brings forward while a
+			// check runs is skipped (the running check schedules the next one).
+			if (Interlocked.Exchange(ref _checking, 1) == 1) return;
+			try
 			{
-				if (_state != alvevanConnectionState.Connected)
+				bool current = IsNetworkConnected();
+				if (current)
 				{
-					_state = alvevanConnectionState.Connected;
-					OnConnected();
+					if (_state != alvevanConnectionState.Connected)
+					{
+						_state = alvevanConnectionState.Connected;
+						OnConnected();
+					}
+				}
+				else
+				{
+					if (_state != alvevanConnectionState.Disconnected)
+					{
+						_state = alvevanConnectionState.Disconnected;
+						OnDisconnected();
+					}
 				}
 			}
-			else
+			catch (Exception)
 			{
-				if (_state != alvevanConnectionState.Disconnected)
-				{
-					_state = alvevanConnectionState.Disconnected;
-					OnDisconnected();
-				}
+				// A failed query or a throwing handler must not end the process from the timer
+				// thread; this check is dropped and the next one still runs.
 			}
-			_timer.Change(_waitTime, -1);
+			finally
+			{
+				_checking = 0;
+				_timer.Change(_waitTime, -1);
+			}
 		}
 
 		/// <summary>
@@ -98,7 +113,9 @@ namespace TorraNor.Utilities
 				// At least one adapter is present, make sure it is connected
 				ManagementObjectSearcher searcher
 					= new ManagementObjectSearcher("SELECT NetConnectionStatus FROM Win32_NetworkAdapter");
-				foreach (ManagementObject item in searcher.Get())
+				using (ManagementObjectCollection items = searcher.Get())
+				foreach (ManagementObject item in items)
+				using (item)
 				{
 					if (item["NetConnectionStatus"] != null)
 					{
