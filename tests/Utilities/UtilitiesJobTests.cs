@@ -190,7 +190,9 @@ namespace TorraNor.Tests.Utilities
             File.WriteAllText(file, "abc");
             try
             {
-                Assert.Equal("900150983cd24fb0d6963f7d28e17f72", new alvevanMD5HashCalculator().GetMD5HashFromFile(file));
+                // Another reader holding the file open for reading only must not stop the hash.
+                using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    Assert.Equal("900150983cd24fb0d6963f7d28e17f72", new alvevanMD5HashCalculator().GetMD5HashFromFile(file));
             }
             finally { File.Delete(file); }
         }

@@ -11,13 +11,17 @@ namespace TorraNor.Utilities.IO {
       /// FileMode.Open throws if the file does not exist.
       /// </summary>
       public string GetMD5HashFromFile(string fullPath) {
-            FileStream fileStream = new FileStream(fullPath, FileMode.Open);
+            FileStream fileStream = new FileStream(fullPath, FileMode.Open, FileAccess.Read);
             MD5 md5 = new MD5CryptoServiceProvider();
             byte[] retVal = null;
 
             if (fileStream != null) {
-                retVal = md5.ComputeHash(fileStream);
-                fileStream.Close();
+                try {
+                    retVal = md5.ComputeHash(fileStream);
+                } finally {
+                    fileStream.Close();
+                    md5.Clear();
+                }
             }
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < retVal.Length; i++) {
