@@ -37,23 +37,16 @@ namespace TorraNor.Utilities.Lists
 			else if (e.ListChangedType == ListChangedType.Reset) { Clear(); foreach (T Xitem in _sourceList) base.Add(Xitem); }
 			else if (e.ListChangedType == ListChangedType.ItemDeleted) {
 				//the 'blank' item that corelates to the 'null' object value is skipped.
-				T XnonMatch = null; //non-null item tells you what to remove
-				// ItemDeleted does not supply the removed item, so the removed item is found as
-				// the first non-null entry no longer in the source. Contains compares with Equals.
-				foreach (T Xd in this) {
-					if (Xd == null) continue;
-					if (!_sourceList.Contains(Xd)) {
-						XnonMatch = Xd;
-						break;
-					}
-				}
-				// Exactly one mirrored item is expected to be missing from the source after a
-				// delete.
-				System.Diagnostics.Debug.Assert(XnonMatch != null);
-				base.Remove(XnonMatch);
+				// ItemDeleted does not supply the removed item, but NewIndex is its source
+				// position, and the mirror holds source[i] at i + 1, so a repeated or equal item
+				// cannot be mistaken for it.
+				base.RemoveAt(e.NewIndex + 1);
 			}
+			// An item replaced in the source is replaced in the mirror; a property change of the
+			// same item leaves the mirror as it is.
+			else if (e.ListChangedType == ListChangedType.ItemChanged && !ReferenceEquals(base[e.NewIndex + 1], _sourceList[e.NewIndex])) base.SetItem(e.NewIndex + 1, _sourceList[e.NewIndex]);
 
-			// Other change types, such as ItemChanged and ItemMoved, leave the mirror unchanged.
+			// Other change types, such as ItemMoved, leave the mirror unchanged.
 			DebugCompareLists();
 		}
 
