@@ -46,7 +46,7 @@ namespace TorraNor.Utilities.Data
 
 				if (!System.IO.File.Exists(csvPath)) {
 					if (!di.Attributes.Has(System.IO.FileAttributes.ReadOnly)) {
-						System.IO.File.WriteAllText(csvPath, string.Format("[" + System.IO.Path.GetFileName(filename) + "]\r\nFormat=TabDelimited\r\n"));
+						System.IO.File.WriteAllText(csvPath, string.Format("[{0}]\r\nFormat=TabDelimited\r\n", System.IO.Path.GetFileName(filename)));
 						remove = true;
 					} else {
 						throw new Exception("A tab-delimited file cannot be read from from a read-only device w/o a matching 'schema.ini' file.");
@@ -84,17 +84,18 @@ namespace TorraNor.Utilities.Data
 
 			string connectionString = String.Format("Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};Extended Properties=\"{1}\"",
 			System.IO.Path.GetDirectoryName(fileName), extendedProperties);
-			System.Data.OleDb.OleDbConnection conn = new System.Data.OleDb.OleDbConnection(connectionString);
-			System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand(
-					string.Format("SELECT * FROM [{0}]", System.IO.Path.GetFileName(fileName)), conn);
-			System.Data.OleDb.OleDbDataAdapter sa = new System.Data.OleDb.OleDbDataAdapter(cmd);
+			using (System.Data.OleDb.OleDbConnection conn = new System.Data.OleDb.OleDbConnection(connectionString)) {
+				System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand(
+						string.Format("SELECT * FROM [{0}]", System.IO.Path.GetFileName(fileName)), conn);
+				System.Data.OleDb.OleDbDataAdapter sa = new System.Data.OleDb.OleDbDataAdapter(cmd);
 
-			conn.Open();
-			DataSet ds = new DataSet();
-			sa.Fill(ds);
-			conn.Close();
+				conn.Open();
+				DataSet ds = new DataSet();
+				sa.Fill(ds);
+				conn.Close();
 
-			return ds;
+				return ds;
+			}
 		}
 		#endregion
 
@@ -103,21 +104,22 @@ namespace TorraNor.Utilities.Data
 		/// index past the last listed table throws.
 		/// </summary>
 		public static System.Data.DataSet ReadExcelWorkSheet(string fileName, Int32 zeroBasedWorkSheetNumber) {
-			System.Data.OleDb.OleDbConnection con = new System.Data.OleDb.OleDbConnection(
-				"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + fileName + ";Extended Properties=Excel 8.0;");
-			System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand();
-			cmd.Connection = con;
-			System.Data.OleDb.OleDbDataAdapter da = new System.Data.OleDb.OleDbDataAdapter(cmd);
-			con.Open();
-			System.Data.DataTable sheet = con.GetOleDbSchemaTable(
-				System.Data.OleDb.OleDbSchemaGuid.Tables, new Object[] { null, null, null, "TABLE" });
-			// Brackets are needed because Jet sheet names end in '$' and may contain spaces.
-			string firstSheetName = "[" + sheet.Rows[zeroBasedWorkSheetNumber]["TABLE_NAME"].ToString() + "]";
-			DataSet ds = new DataSet();
-			cmd.CommandText = "SELECT * FROM " + firstSheetName;
-			da.Fill(ds);
-			con.Close();
-			return ds;
+			using (System.Data.OleDb.OleDbConnection con = new System.Data.OleDb.OleDbConnection(
+				"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + fileName + ";Extended Properties=Excel 8.0;")) {
+				System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand();
+				cmd.Connection = con;
+				System.Data.OleDb.OleDbDataAdapter da = new System.Data.OleDb.OleDbDataAdapter(cmd);
+				con.Open();
+				System.Data.DataTable sheet = con.GetOleDbSchemaTable(
+					System.Data.OleDb.OleDbSchemaGuid.Tables, new Object[] { null, null, null, "TABLE" });
+				// Brackets are needed because Jet sheet names end in '$' and may contain spaces.
+				string firstSheetName = "[" + sheet.Rows[zeroBasedWorkSheetNumber]["TABLE_NAME"].ToString() + "]";
+				DataSet ds = new DataSet();
+				cmd.CommandText = "SELECT * FROM " + firstSheetName;
+				da.Fill(ds);
+				con.Close();
+				return ds;
+			}
 		}
 
 		/// <summary>
