@@ -32,7 +32,8 @@ namespace TorraNor.Utilities.Registry {
                 string subKey = @"Software\VB and VBA Program Settings\" + key + @"\" + section;
                 RegistryKey regRoot = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(subKey);
                 if (regRoot != null) {
-                    string retVal = regRoot.GetValue(value, defaultValue).ToString();
+                    object found = regRoot.GetValue(value, defaultValue);
+                    string retVal = found == null ? null : found.ToString();
                     regRoot.Close();
                     return retVal;
                 }
@@ -119,7 +120,8 @@ namespace TorraNor.Utilities.Registry {
                 if (regRoot != null) {
                     // A found value comes back as a string even when it is stored as a number.
                     // Only the defaultData path returns the caller's own object.
-                    object retVal = regRoot.GetValue(value, defaultData).ToString();
+                    object retVal = regRoot.GetValue(value, defaultData);
+                    if (retVal != null) retVal = retVal.ToString();
                     regRoot.Close();
                     return retVal;
                 }
@@ -142,10 +144,11 @@ namespace TorraNor.Utilities.Registry {
                 throw new ArgumentException("Invalid arguments supplied");
 
             // Opened writable because deleting beneath it needs write access.
-            RegistryKey rootReg = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(parentKey, true);
-            if (rootReg != null) {
-                // Throws if subKey does not exist under parentKey.
-                rootReg.DeleteSubKeyTree(subKey);
+            using (RegistryKey rootReg = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(parentKey, true)) {
+                if (rootReg != null) {
+                    // Throws if subKey does not exist under parentKey.
+                    rootReg.DeleteSubKeyTree(subKey);
+                }
             }
         }
         #endregion
