@@ -186,8 +186,8 @@ namespace TorraNor.Utilities.UI
 						else if (item.IsProgress)
 						{
 							// The value is scaled to a percent and clamped to 0 to 100. Min 0, Max
-							// 50 and Value 20 give 40.
-							progressControl.EditValue = (int)Math.Max(0d, Math.Min(100d, ((item.Value - item.Min) * 100d) / (item.Max - item.Min)));
+							// 50 and Value 20 give 40. Value at Min gives 0, also when Max equals Min.
+							progressControl.EditValue = item.Value == item.Min ? 0 : (int)Math.Max(0d, Math.Min(100d, ((item.Value - item.Min) * 100d) / (item.Max - item.Min)));
 							marqueeControl.Visible = false;
 							progressControl.Visible = true;
 							commentControl.Visible = false;
