@@ -575,7 +575,7 @@ public class alvevanXmlDocUtils {
       // there is nothing to relabel.
       if (!omitXmlDeclaration)
          if (isUtf8)
-            return xmlbuilder.ToString().Replace("utf-16", "utf-8");
+            return System.Text.RegularExpressions.Regex.Replace(xmlbuilder.ToString(), "^(<\\?xml[^?]*)utf-16", "$1utf-8");
          else
             return xmlbuilder.ToString();
       else {
