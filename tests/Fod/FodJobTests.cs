@@ -18,7 +18,7 @@ namespace TorraNor.Tests.Fod
         public void Dispose() { Directory.Delete(_dir, true); }
 
         [Fact]
-        public void F1_DescriptionsListLookUpAndInstantiate()
+        public void DescriptionsListLookUpAndInstantiate()
         {
             IfoFODDDescriptions2 d = new fodDescriptions();
             Assert.Equal(new[] { "Harvest", "AsApplied", "VYG2Publisher" }, d.Cast<IfoFODDDescription>().Select(x => x.Key));
@@ -41,7 +41,7 @@ namespace TorraNor.Tests.Fod
         }
 
         [Fact]
-        public void F2_LoadDevicePropertiesAddsSixPropertiesAndEightColumns()
+        public void LoadDevicePropertiesAddsSixPropertiesAndEightColumns()
         {
             foDeviceLoader loader = new foDeviceLoader();
             Assert.True(new vyg2GrainReader().LoadDeviceProperties(loader));
@@ -52,7 +52,7 @@ namespace TorraNor.Tests.Fod
         }
 
         [Fact]
-        public void F3_ValidateFolderRefusesTheCardAndListsNoFile()
+        public void ValidateFolderRefusesTheCardAndListsNoFile()
         {
             vyg2AsAppliedReader reader = new vyg2AsAppliedReader();
             foDeviceLoader loader = new foDeviceLoader();
@@ -70,7 +70,7 @@ namespace TorraNor.Tests.Fod
         }
 
         [Fact]
-        public void F3_FileEntryFromACardTaskShowsItsProperties()
+        public void FileEntryFromACardTaskShowsItsProperties()
         {
             CNHV2Task task = new CNHV2Task { Name = "T1", OperationName = "Planting", OperationType = CNHV2OperationType.CNHV2_OpType_Planting,
                 TaskStartTime = new DateTime(2021, 5, 3, 8, 30, 0), AreaSummary = 43560, CropID = 1, SUID = "1234" };
@@ -91,7 +91,7 @@ namespace TorraNor.Tests.Fod
         }
 
         [Fact]
-        public void F7_RepairRenamesEmptyTsoFilesOnly()
+        public void RepairRenamesEmptyTsoFilesOnly()
         {
             Directory.CreateDirectory(Path.Combine(_dir, "sub"));
             File.WriteAllText(Path.Combine(_dir, "empty.tso"), "");

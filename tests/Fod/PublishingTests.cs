@@ -34,7 +34,7 @@ namespace TorraNor.Tests.Fod.Publishing
         }
 
         [Fact]
-        public void F6_PublishIsRefusedByTheSetupCardLicence()
+        public void PublishIsRefusedByTheSetupCardLicence()
         {
             vyg2Writer w = new vyg2Writer { OutputPath = _dir };
             Exception ex = Assert.Throws<Exception>(() => w.PublishResources(TwoProducts(), default(FODM_PublishFlags)));
@@ -45,7 +45,7 @@ namespace TorraNor.Tests.Fod.Publishing
         }
 
         [Fact]
-        public void F6_BehindTheLicenceResourcesAreWrittenToTheSetupCard()
+        public void BehindTheLicenceResourcesAreWrittenToTheSetupCard()
         {
             ResourcesExport re = new ResourcesExport(_dir);
             foCallBack cb = new foCallBack();
@@ -68,7 +68,7 @@ namespace TorraNor.Tests.Fod.Publishing
         }
 
         [Fact]
-        public void F6_BehindTheLicencePrescriptionsAreWrittenWithTheirProducts()
+        public void BehindTheLicencePrescriptionsAreWrittenWithTheirProducts()
         {
             foSummary s = TwoProducts();
             ((foPrescriptions)s.Prescriptions).Add("A", new foPrescription { Name = "Zone A", Product = s.Products["2"], Rate = 150.5 });

@@ -89,7 +89,7 @@ namespace TorraNor.Tests.Fod.Reading
         };
 
         [Fact]
-        public void F4_AsAppliedReadsSelectedTaskIntoSitesSectionsAndProducts()
+        public void AsAppliedReadsSelectedTaskIntoSitesSectionsAndProducts()
         {
             CNHV2Card card = new CNHV2Card();
             card.ProductCollection.Add(new CNHV2Product { SUID = "P1", Name = "Corn Seed", Form = CNHV2ProductForm.CNHV2ProductFormSeed });
@@ -133,7 +133,7 @@ namespace TorraNor.Tests.Fod.Reading
         }
 
         [Fact]
-        public void F4_ProgressEveryThousandRecordsInsideEachFilesBandAndFalseStops()
+        public void ProgressEveryThousandRecordsInsideEachFilesBandAndFalseStops()
         {
             CNHV2Card card = new CNHV2Card();
             Func<string, vyg2File> file = suid => File(card, CNHV2OperationType.CNHV2_OpType_Spraying, suid,
@@ -163,7 +163,7 @@ namespace TorraNor.Tests.Fod.Reading
         class BareLoader : IfoSummaryLoader { }
 
         [Fact]
-        public void F5_HarvestReadsFlowMoistureStatesAndDropsTheExcludedBox()
+        public void HarvestReadsFlowMoistureStatesAndDropsTheExcludedBox()
         {
             CNHV2AttributeType flow = CNHV2AttributeType.CNHV2AttributeTypeH_GrainFlow, moisture = CNHV2AttributeType.CNHV2AttributeTypeH_Moisture;
             CNHV2Dataset harvest = Dataset(CNHV2DatasetType.CNHV2DatasetTypeHarvestData, null,
