@@ -196,9 +196,9 @@ namespace TorraNor.FODDs.vyg2FOD
                 // ResultXML holds the response of the most recent Publish call that did not throw.
                 _resultXML = re.Response;
             }
-            catch (System.Exception fooex)
+            catch (System.Exception ex)
             {
-                throw new Exception("Publish failed unexpectedly", fooex);
+                throw new Exception("Publish failed unexpectedly", ex);
             }
 
             return retVal;
