@@ -176,8 +176,8 @@ namespace TorraNor.FODDs.vyg2FOD
                 Callback c = new Callback(_callback);
                 ResourcesExport re = new ResourcesExport(_outputPath);
 
-                if (((int)eMask & (int)TorraNor.COM.FODM.FODM_PublishMasks.FODM_PUBLISHMASK_RX) ==
-                    (int)TorraNor.COM.FODM.FODM_PublishMasks.FODM_PUBLISHMASK_RX)
+                if ((eMask & TorraNor.COM.FODM.FODM_PublishMasks.FODM_PUBLISHMASK_RX) ==
+                    TorraNor.COM.FODM.FODM_PublishMasks.FODM_PUBLISHMASK_RX)
                 {
                     // The sync factory is passed as is, so it is null unless SyncFactory was set
                     // before publishing.
