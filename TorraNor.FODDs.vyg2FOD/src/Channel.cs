@@ -48,8 +48,8 @@ namespace TorraNor.FODDs.vyg2FOD
             CNHV2Property prop = null;
             if (_dataSet.PropertyCollection.IsPropertyInColl(CNHV2PropertyType.cnhV2PropProductIdName, ref prop))
             {
-                string grain = prop.Value.ToString();
-                card.ProductCollection.IsProductInColl(ref grain, ref _product);
+                string productName = prop.Value.ToString();
+                card.ProductCollection.IsProductInColl(ref productName, ref _product);
             }
         }
 

@@ -143,13 +143,13 @@ namespace TorraNor.FODDs.vyg2FOD
 			{
 				// Counts only the selected files first so the progress maximum matches the work
 				// actually done.
-				int idx = 0;
+				int selectedCount = 0;
 				foreach (vyg2File vyg in files)
 				{
 					if (vyg.Selected)
-						idx++;
+						selectedCount++;
 				}
-				cb.StartProgress(FODM_ProgressTypes.ProgressType_Step, 0, idx*100);
+				cb.StartProgress(FODM_ProgressTypes.ProgressType_Step, 0, selectedCount*100);
 				foreach (vyg2File file in files)
 				{
 					if (file.Selected)

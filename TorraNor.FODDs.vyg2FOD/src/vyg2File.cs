@@ -355,7 +355,7 @@ namespace TorraNor.FODDs.vyg2FOD
                         mo = rg.Region.SensorUses["VYG2Combine/GrainMoisture"].Value;
 
                         int pointCount = 0;
-                        int staticCount = 0;
+                        int problemCount = 0;
                         int smallAreaCount = 0;
                         int disEngagedCount = 0;
 
@@ -410,7 +410,7 @@ namespace TorraNor.FODDs.vyg2FOD
                             else if (s.GPSFixStatus == CNHV2GPSFixStatus.CNHV2GPSFixStatusInvalid)
                             {
                                 state = FODM_MappableStates.MS_Problem;
-                                staticCount++;
+                                problemCount++;
                             }
                             else if (gm.Value < 12 || wm.Value < 12)
                             {
@@ -437,7 +437,7 @@ namespace TorraNor.FODDs.vyg2FOD
                         System.Diagnostics.Debug.WriteLine("");
                         System.Diagnostics.Debug.WriteLine("Field: " + Field.Name);
                         System.Diagnostics.Debug.WriteLine(" Load: " + Task.TagName);
-                        System.Diagnostics.Debug.WriteLine("   Problem Count: " + staticCount.ToString());
+                        System.Diagnostics.Debug.WriteLine("   Problem Count: " + problemCount.ToString());
                         System.Diagnostics.Debug.WriteLine("  Mappable Count: " + pointCount.ToString());
                         System.Diagnostics.Debug.WriteLine("DisEngaged Count: " + disEngagedCount.ToString());
                         System.Diagnostics.Debug.WriteLine(" SmallArea Count: " + smallAreaCount.ToString());
