@@ -69,10 +69,7 @@ namespace TorraNor.FODDs.vyg2FOD
 
         public string Version()
         {
-            Assembly asm = Assembly.GetExecutingAssembly();
-            AssemblyName asn = asm.GetName();
-            Version asv = asn.Version;
-            return asv.ToString();
+            return Assembly.GetExecutingAssembly().GetName().Version.ToString();
         }
 
         public string GenerateSUID()
@@ -101,8 +98,7 @@ namespace TorraNor.FODDs.vyg2FOD
                 if (chars[i] < 32)
                     chars[i] = '_';
             }
-            string result = new string(chars);
-            return result;
+            return new string(chars);
         }
     }
 }

@@ -425,8 +425,7 @@ namespace TorraNor.FODDs.vyg2FOD
 
                             // Site time is in seconds since 1970-01-01. For example, a timestamp
                             // of 1970-01-02 00:00 gives 86400.
-                            TimeSpan ts = s.Timestamp.Subtract(epoch);
-                            double seconds = ts.TotalSeconds;
+                            double seconds = s.Timestamp.Subtract(epoch).TotalSeconds;
 
                             // Sites are added for every state, not only mappable ones, so the
                             // state travels with each point.
@@ -596,8 +595,7 @@ namespace TorraNor.FODDs.vyg2FOD
                         state = FODM_MappableStates.MS_Mappable;
                     }
 
-                    TimeSpan ts = products[0].Sample.Timestamp.Subtract(epoch);
-                    double seconds = ts.TotalSeconds;
+                    double seconds = products[0].Sample.Timestamp.Subtract(epoch).TotalSeconds;
 
                     rg.AddFCDSite(products.Longitude, products.Latitude, seconds, state, engaged, products.Heading, tm, gm, wm, hm);
                     rg.Update();
