@@ -76,8 +76,8 @@ namespace TorraNor.FODDs.vyg2FOD
         {
             DateTime dt1970 = new DateTime(1970, 1, 1, 0, 0, 0);
             DateTime current = DateTime.UtcNow;
-            // Ticks / 10000 gives whole milliseconds since 1970 in UTC.
-            Double result = (current - dt1970).Ticks / 10000;
+            // Whole milliseconds since 1970 in UTC.
+            Double result = (current - dt1970).Ticks / TimeSpan.TicksPerMillisecond;
 
             // Values at or above 2^40-1 are reduced by that amount until they fit in 40 bits. For
             // example, 2^40+5 becomes 6.
