@@ -69,18 +69,15 @@ namespace TorraNor.FODDs.vyg2FOD
 
         public string Version()
         {
-            Assembly asm = Assembly.GetExecutingAssembly();
-            AssemblyName asn = asm.GetName();
-            Version asv = asn.Version;
-            return asv.ToString();
+            return Assembly.GetExecutingAssembly().GetName().Version.ToString();
         }
 
         public string GenerateSUID()
         {
             DateTime dt1970 = new DateTime(1970, 1, 1, 0, 0, 0);
             DateTime current = DateTime.UtcNow;
-            // Ticks / 10000 gives whole milliseconds since 1970 in UTC.
-            Double result = (current - dt1970).Ticks / 10000;
+            // Whole milliseconds since 1970 in UTC.
+            Double result = (current - dt1970).Ticks / TimeSpan.TicksPerMillisecond;
 
             // Values at or above 2^40-1 are reduced by that amount until they fit in 40 bits. For
             // example, 2^40+5 becomes 6.
@@ -101,8 +98,7 @@ namespace TorraNor.FODDs.vyg2FOD
                 if (chars[i] < 32)
                     chars[i] = '_';
             }
-            string result = new string(chars);
-            return result;
+            return new string(chars);
         }
     }
 }

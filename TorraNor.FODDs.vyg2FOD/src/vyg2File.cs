@@ -355,7 +355,7 @@ namespace TorraNor.FODDs.vyg2FOD
                         mo = rg.Region.SensorUses["VYG2Combine/GrainMoisture"].Value;
 
                         int pointCount = 0;
-                        int staticCount = 0;
+                        int problemCount = 0;
                         int smallAreaCount = 0;
                         int disEngagedCount = 0;
 
@@ -410,7 +410,7 @@ namespace TorraNor.FODDs.vyg2FOD
                             else if (s.GPSFixStatus == CNHV2GPSFixStatus.CNHV2GPSFixStatusInvalid)
                             {
                                 state = FODM_MappableStates.MS_Problem;
-                                staticCount++;
+                                problemCount++;
                             }
                             else if (gm.Value < 12 || wm.Value < 12)
                             {
@@ -425,8 +425,7 @@ namespace TorraNor.FODDs.vyg2FOD
 
                             // Site time is in seconds since 1970-01-01. For example, a timestamp
                             // of 1970-01-02 00:00 gives 86400.
-                            TimeSpan ts = s.Timestamp.Subtract(epoch);
-                            double seconds = ts.TotalSeconds;
+                            double seconds = s.Timestamp.Subtract(epoch).TotalSeconds;
 
                             // Sites are added for every state, not only mappable ones, so the
                             // state travels with each point.
@@ -437,7 +436,7 @@ namespace TorraNor.FODDs.vyg2FOD
                         System.Diagnostics.Debug.WriteLine("");
                         System.Diagnostics.Debug.WriteLine("Field: " + Field.Name);
                         System.Diagnostics.Debug.WriteLine(" Load: " + Task.TagName);
-                        System.Diagnostics.Debug.WriteLine("   Problem Count: " + staticCount.ToString());
+                        System.Diagnostics.Debug.WriteLine("   Problem Count: " + problemCount.ToString());
                         System.Diagnostics.Debug.WriteLine("  Mappable Count: " + pointCount.ToString());
                         System.Diagnostics.Debug.WriteLine("DisEngaged Count: " + disEngagedCount.ToString());
                         System.Diagnostics.Debug.WriteLine(" SmallArea Count: " + smallAreaCount.ToString());
@@ -596,8 +595,7 @@ namespace TorraNor.FODDs.vyg2FOD
                         state = FODM_MappableStates.MS_Mappable;
                     }
 
-                    TimeSpan ts = products[0].Sample.Timestamp.Subtract(epoch);
-                    double seconds = ts.TotalSeconds;
+                    double seconds = products[0].Sample.Timestamp.Subtract(epoch).TotalSeconds;
 
                     rg.AddFCDSite(products.Longitude, products.Latitude, seconds, state, engaged, products.Heading, tm, gm, wm, hm);
                     rg.Update();
