@@ -30,7 +30,7 @@ using Xunit;
 
 namespace TorraNor.Tests.Utilities
 {
-    /// <summary>One test per job of part 001 (U1-U16, U18, U19), through the library's own code.</summary>
+    /// <summary>One test per job of part 001, through the library's own code.</summary>
     public class UtilitiesJobTests
     {
         private static readonly ILog Logger = LogManager.GetLogger(typeof(UtilitiesJobTests));
@@ -47,7 +47,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U1_CommandLine_SwitchesPositionalsQuotesAndAtFile()
+        public void CommandLine_SwitchesPositionalsQuotesAndAtFile()
         {
             string file = Path.GetTempFileName();
             File.WriteAllLines(file, new[] { "z -a:1 b", "/v" });
@@ -61,7 +61,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U1_Exceptions_RoundTripThroughSerialization()
+        public void Exceptions_RoundTripThroughSerialization()
         {
             var e = RoundTrip(new InvalidOptionValueException("bad value", false));
             Assert.Equal("bad value", e.Message);
@@ -72,7 +72,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U2_Xml_BuildReadAndFormat()
+        public void Xml_BuildReadAndFormat()
         {
             var g = Guid.NewGuid();
             XmlDocument doc = alvevanXmlDocUtils.GetXmlDocument("<root/>");
@@ -103,7 +103,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U3_Json_SerializeAndDeserialize()
+        public void Json_SerializeAndDeserialize()
         {
             string json = new JsonItem { Name = "Grün", Count = 2 }.ToJson();
             Assert.Equal("{\"Count\":2,\"Name\":\"Grün\"}", json);
@@ -113,7 +113,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U4_Regex_WildcardsAndRawPattern()
+        public void Regex_WildcardsAndRawPattern()
         {
             Assert.True(alvevanRegex.IsMatch("Report.TXT", "*.txt"));
             Assert.True(alvevanRegex.IsMatch("abc", "a?c"));
@@ -123,7 +123,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U5_AppSettings_ReadFromCallersConfigFile()
+        public void AppSettings_ReadFromCallersConfigFile()
         {
             string cfg = Path.GetTempFileName();
             File.WriteAllText(cfg, "<?xml version=\"1.0\"?><configuration><appSettings><add key=\"k\" value=\"v\"/>"
@@ -152,7 +152,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U6_Registry_SaveGetAndDeleteSettings()
+        public void Registry_SaveGetAndDeleteSettings()
         {
             const string app = "TorraNorTests001";
             string lm = @"Software\" + app;
@@ -175,7 +175,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U7_Deflate_CompressesAndRestores()
+        public void Deflate_CompressesAndRestores()
         {
             byte[] data = Enumerable.Range(0, 5000).Select(i => (byte)(i % 7)).ToArray();
             byte[] packed = alvevanNetDeflate.CompressBytes(data);
@@ -184,7 +184,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U8_MD5_OfFile()
+        public void MD5_OfFile()
         {
             string file = Path.GetTempFileName();
             File.WriteAllText(file, "abc");
@@ -198,7 +198,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U9_PathsAndStrings()
+        public void PathsAndStrings()
         {
             Assert.Equal("map.shp", alvevanPathUtilities.AppendExtension("map", "shp"));
             DriveInfo drive = alvevanPathUtilities.FindFirstDriveWithRemovableMedia();
@@ -224,7 +224,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U10_SmallHelpers()
+        public void SmallHelpers()
         {
             Assert.True(new int[0].IsNullOrEmpty());
             Assert.True(new[] { 1 }.IsNotNullOrEmpty());
@@ -258,7 +258,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U11_Lists()
+        public void Lists()
         {
             var sorted = new alvevanCropYearSortList<Crop>(new[] { "2019", "Wheat", "2021", "Barley" }.Select(y => new Crop(y)));
             sorted.Sort("Year");
@@ -289,7 +289,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U12_QueriesAndBags()
+        public void QueriesAndBags()
         {
             var q = new alvevanPropertyQuery();
             q.Add("a", "1");
@@ -315,7 +315,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U13_Timers()
+        public void Timers()
         {
             var timers = new alvevanDurationTimers();
             timers.Add("load", "Loading");
@@ -338,7 +338,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U14_LogCatcher_CatchesTypedMessagesOfThisThread()
+        public void LogCatcher_CatchesTypedMessagesOfThisThread()
         {
             LoggingEvent[] events, all;
             using (var catcher = new alvevanLogCatcher())
@@ -358,7 +358,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U15_SafeReaders_ReadValuesAndNulls()
+        public void SafeReaders_ReadValuesAndNulls()
         {
             var g = Guid.NewGuid();
             var t = new DataTable();
@@ -401,7 +401,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U16_ShellAndWaitAndPdfPrinting()
+        public void ShellAndWaitAndPdfPrinting()
         {
             Assert.Equal(3, alvevanProcesses.ShellAndWait("/bin/sh", "-c \"exit 3\""));
             Assert.False(alvevanPDFPrinter.PrintPDFFile("report.pdf"));
@@ -422,7 +422,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U18_ProgressDisplay_ShowsProgressAndCancels()
+        public void ProgressDisplay_ShowsProgressAndCancels()
         {
             using (var form = new Form { ClientSize = new Size(500, 100) })
             {
@@ -470,7 +470,7 @@ namespace TorraNor.Tests.Utilities
         }
 
         [Fact]
-        public void U19_FormHelpers()
+        public void FormHelpers()
         {
             alvevanHelpParentForm help = alvevanHelpParentForm.Instance;
             Assert.Same(help, alvevanHelpParentForm.Instance);
