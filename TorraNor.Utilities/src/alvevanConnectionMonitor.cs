@@ -28,7 +28,7 @@ namespace TorraNor.Utilities
 			// Disconnected.
 			_state = alvevanConnectionState.Unknown;
 			// first check after WaitTime, every check schedules the next one
-			_timer = new System.Threading.Timer(TimerTick, null, WaitTime, -1);
+			_timer = new System.Threading.Timer(TimerTick, null, WaitTime, Timeout.Infinite);
 		}
 
 		/// <summary>
@@ -44,7 +44,7 @@ namespace TorraNor.Utilities
 				{
 					_waitTime = value;
 					// Reschedules the next check with the new delay, as a one-shot.
-					_timer.Change(value, -1);
+					_timer.Change(value, Timeout.Infinite);
 				}
 			}
 		}
@@ -95,7 +95,7 @@ namespace TorraNor.Utilities
 			finally
 			{
 				_checking = 0;
-				_timer.Change(_waitTime, -1);
+				_timer.Change(_waitTime, Timeout.Infinite);
 			}
 		}
 

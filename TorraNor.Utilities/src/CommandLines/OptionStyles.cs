@@ -52,13 +52,13 @@ namespace TorraNor.Utilities.CommandLines
         /// <summary>
         /// Options that begin with a plus symbol ('+') are processed in 'URL' style.
         /// </summary>
-        Plus = 0x08 | 0x10,
+        Plus = ShortUnix | 0x10,
 
         /// <summary>
         /// Options that begin with a percent symbol ('%') are processed in 'FileGroup' 
         /// style.
         /// </summary>
-        Group = 0x08 | 0x20,
+        Group = ShortUnix | 0x20,
 
         /// <summary>
         /// Both the short and the long Unix option styles.

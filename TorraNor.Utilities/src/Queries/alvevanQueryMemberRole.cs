@@ -17,10 +17,10 @@ namespace TorraNor.Utilities.Queries
         /// <summary>
         /// Not is bit 0x0001, so NotAnd is And with Not set, which gives 0x0011.
         /// </summary>
-        NotAnd = 0x0010 | 0x0001,
+        NotAnd = And | Not,
 
         Or = 0x0020,
-        NotOr = 0x0020 | 0x0001,
+        NotOr = Or | Not,
 
         Stats = 0x0100,
 
