@@ -16,8 +16,7 @@ namespace TorraNor.Utilities.Compression
                 // Closing flushes the final deflate block, and reading before this would give
                 // truncated output. ToArray still works after the MemoryStream is closed.
                 compressorStream.Close();
-                byte[] res = compressedStream.ToArray();
-                return res;
+                return compressedStream.ToArray();
             }
 
         }
@@ -50,8 +49,7 @@ namespace TorraNor.Utilities.Compression
                     zipTargetStream.Close();
 
 
-                    byte[] res = zipTargetStream.ToArray();
-                    return res;
+                    return zipTargetStream.ToArray();
                 }
             }
 

@@ -53,9 +53,7 @@ namespace TorraNor.Utilities.Data
 					}
 				}
 
-				var ds = ReadCSVSFile(filename, includeHeaders);
-
-				return ds;
+				return ReadCSVSFile(filename, includeHeaders);
 			} catch {
 				throw;
 			} finally {

@@ -167,9 +167,7 @@ namespace TorraNor.Utilities.Queries
         {
             // Only name, value and role are copied, so the clone starts with an empty Observations
             // set.
-            alvevanQueryMember aClone = new alvevanQueryMember(_name, _value, _role);
-            
-            return aClone;
+            return new alvevanQueryMember(_name, _value, _role);
         }
 
         public MemberObservations Observations

@@ -22,9 +22,7 @@ namespace TorraNor.Utilities.Xml
 			settings.Indent = true;
 
 			// Create the XmlWriter object.
-			XmlWriter writer = XmlWriter.Create(builder, settings);
-
-			return writer;
+			return XmlWriter.Create(builder, settings);
 		}
 
 	}
