@@ -39,14 +39,14 @@ namespace TorraNor.Utilities.Data
 		public static System.Data.DataSet ReadTabbedFile(string filename, Boolean includeHeaders) {
 			//check for write access since we may be writing a schema.ini file
 			var di = new System.IO.DirectoryInfo(System.IO.Path.GetDirectoryName(filename));
-			var csvPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(filename), "Schema.ini");
+			var schemaPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(filename), "Schema.ini");
 
 			var remove = false;
 			try {
 
-				if (!System.IO.File.Exists(csvPath)) {
+				if (!System.IO.File.Exists(schemaPath)) {
 					if (!di.Attributes.Has(System.IO.FileAttributes.ReadOnly)) {
-						System.IO.File.WriteAllText(csvPath, string.Format("[{0}]\r\nFormat=TabDelimited\r\n", System.IO.Path.GetFileName(filename)));
+						System.IO.File.WriteAllText(schemaPath, string.Format("[{0}]\r\nFormat=TabDelimited\r\n", System.IO.Path.GetFileName(filename)));
 						remove = true;
 					} else {
 						throw new Exception("A tab-delimited file cannot be read from from a read-only device w/o a matching 'schema.ini' file.");
@@ -58,7 +58,7 @@ namespace TorraNor.Utilities.Data
 				throw;
 			} finally {
 				// remove is true only when this call wrote the Schema.ini.
-				if (remove)	System.IO.File.Delete(csvPath);	//delete INI and ignore if not present	
+				if (remove)	System.IO.File.Delete(schemaPath);	//delete INI and ignore if not present	
 			}
 		}
 
@@ -141,7 +141,7 @@ namespace TorraNor.Utilities.Data
 					da.Fill(ds);
 					con.Close();
 
-					Int32 qq = ds.Tables[0].Rows.Count;
+					Int32 rowCount = ds.Tables[0].Rows.Count;
 				} catch (Exception ex) {
 					// The message goes to debug output, and the exception is rethrown unchanged.
 					System.Diagnostics.Debug.WriteLine(ex.Message);

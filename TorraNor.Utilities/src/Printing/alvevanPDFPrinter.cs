@@ -43,8 +43,8 @@ namespace TorraNor.Utilities.Printing
             string adobeDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), @"Adobe");
             if (!Directory.Exists(adobeDir)) return null;
             // Every folder under Program Files\Adobe is searched, and the first match wins.
-            string[] appdir = Directory.GetFiles(adobeDir, "acrord32.exe", SearchOption.AllDirectories);
-            if (appdir.Length > 0) return appdir[0];
+            string[] readerFiles = Directory.GetFiles(adobeDir, "acrord32.exe", SearchOption.AllDirectories);
+            if (readerFiles.Length > 0) return readerFiles[0];
             return null;   
         }
     }
