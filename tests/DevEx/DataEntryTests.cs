@@ -83,12 +83,12 @@ namespace TorraNor.Tests.DevEx.DataEntry
         }
     }
 
-    /// <summary>One test per job D1-D12 and alvevanFormState: controls on a shown form, driven as a user or caller would.</summary>
+    /// <summary>One test per job and alvevanFormState: controls on a shown form, driven as a user or caller would.</summary>
     public class DataEntryJobTests : FormTestBase
     {
 
         [Fact]
-        public void D1_TextBox_LaysOutLabels_TellsUserFromCode_ShowsError()
+        public void TextBox_LaysOutLabels_TellsUserFromCode_ShowsError()
         {
             DXErrorProvider errors = new DXErrorProvider();
             alvevanTextBox box = Place(new alvevanTextBox { Prefix = "Name", Suffix = "kg", Width = 251, ErrorProvider = errors });
@@ -112,7 +112,7 @@ namespace TorraNor.Tests.DevEx.DataEntry
         }
 
         [Fact]
-        public void D2_ComboBox_SelectsByIndexAndItem_RaisingSelectedIndexChanged()
+        public void ComboBox_SelectsByIndexAndItem_RaisingSelectedIndexChanged()
         {
             alvevanComboBox combo = Place(new alvevanComboBox());
             combo.Items.AddRange(new object[] { "a", "b", "c" });
@@ -130,7 +130,7 @@ namespace TorraNor.Tests.DevEx.DataEntry
         }
 
         [Fact]
-        public void D3_LookUpEdit_MapsDisplayTextToValue()
+        public void LookUpEdit_MapsDisplayTextToValue()
         {
             DataTable table = new DataTable();
             table.Columns.Add("Id", typeof(int));
@@ -148,7 +148,7 @@ namespace TorraNor.Tests.DevEx.DataEntry
         }
 
         [Fact]
-        public void D4_SpinControl_KeepsLimits_RoundsInIntegerMode()
+        public void SpinControl_KeepsLimits_RoundsInIntegerMode()
         {
             alvevanSpinControl spin = Place(new alvevanSpinControl { MinValue = 1, MaxValue = 10 });
             List<bool> byUser = new List<bool>();
@@ -164,7 +164,7 @@ namespace TorraNor.Tests.DevEx.DataEntry
         }
 
         [Fact]
-        public void D5_CalculatorControl_ValueRoundTrip_IntegersOnly_ReturnKey()
+        public void CalculatorControl_ValueRoundTrip_IntegersOnly_ReturnKey()
         {
             alvevanCalculatorControl calc = Place(new alvevanCalculatorControl { Format = "n2" });
             calc.Value = 1234.5m;
@@ -185,7 +185,7 @@ namespace TorraNor.Tests.DevEx.DataEntry
         }
 
         [Fact]
-        public void D6_HyperLinkControl_TellsUserFromCode()
+        public void HyperLinkControl_TellsUserFromCode()
         {
             alvevanHyperLinkControl link = Place(new alvevanHyperLinkControl());
             List<bool> byUser = new List<bool>();
@@ -197,7 +197,7 @@ namespace TorraNor.Tests.DevEx.DataEntry
         }
 
         [Fact]
-        public void D7_FileFolderBox_ButtonRunsTheDialogOfItsType()
+        public void FileFolderBox_ButtonRunsTheDialogOfItsType()
         {
             alvevanFileFolderBox box = Place(new alvevanFileFolderBox { Filter = "Text (*.txt)|*.txt" });
             List<string> shown = new List<string>();
@@ -219,7 +219,7 @@ namespace TorraNor.Tests.DevEx.DataEntry
         }
 
         [Fact]
-        public void D8_DateAndDegreeControls_HoldTheirValues()
+        public void DateAndDegreeControls_HoldTheirValues()
         {
             alvevanDateControl date = Place(new alvevanDateControl { DateFormat = "yyyy-MM-dd" });
             date.Date = new DateTime(2021, 3, 4);
@@ -232,7 +232,7 @@ namespace TorraNor.Tests.DevEx.DataEntry
         }
 
         [Fact]
-        public void D9_CheckedGroupControl_DisablesPanelWhenUnchecked()
+        public void CheckedGroupControl_DisablesPanelWhenUnchecked()
         {
             alvevanCheckedGroupControl group = Place(new alvevanCheckedGroupControl { Heading = "Options" });
             List<bool> byUser = new List<bool>();
@@ -247,7 +247,7 @@ namespace TorraNor.Tests.DevEx.DataEntry
         }
 
         [Fact]
-        public void D10_ContainerControl_PlacesPanelBetweenLabels()
+        public void ContainerControl_PlacesPanelBetweenLabels()
         {
             alvevanContainerControl container = Place(new alvevanContainerControl { Prefix = "Name", Suffix = "kg", Width = 251 });
             LabelControl prefix = Find<LabelControl>(container, "lblPrefix");
@@ -260,7 +260,7 @@ namespace TorraNor.Tests.DevEx.DataEntry
         }
 
         [Fact]
-        public void D11_InputBox_OkReturnsTypedText_CancelReturnsNull()
+        public void InputBox_OkReturnsTypedText_CancelReturnsNull()
         {
             WhenShown(f => f is alvevanInputBoxDialog, f =>
             {
@@ -274,7 +274,7 @@ namespace TorraNor.Tests.DevEx.DataEntry
         }
 
         [Fact]
-        public void D12_CommandButtons_CloseTheDialogWithOkOrCancel()
+        public void CommandButtons_CloseTheDialogWithOkOrCancel()
         {
             foreach (string button in new[] { "btnOK", "btnCancel" })
             {
@@ -291,7 +291,7 @@ namespace TorraNor.Tests.DevEx.DataEntry
         }
 
         [Fact]
-        public void U19_FormState_RestoresBoundsAfterReopen()
+        public void FormState_RestoresBoundsAfterReopen()
         {
             const string key = @"Software\TorraNor\Tests\alvevanFormState";
             try

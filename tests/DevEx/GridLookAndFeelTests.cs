@@ -96,7 +96,7 @@ namespace TorraNor.Tests.DevEx.Grid
         }
 
         [Fact]
-        public void D13_StylesSkinsAndReadOnlyColumnColour()
+        public void StylesSkinsAndReadOnlyColumnColour()
         {
             foreach (string style in alvevanDXLookAndFeel.GetStylesList())
             {
@@ -133,7 +133,7 @@ namespace TorraNor.Tests.DevEx.Grid
         }
 
         [Fact]
-        public void D13_DialogAppliesChoicesAtOnceAndCancelRestores()
+        public void DialogAppliesChoicesAtOnceAndCancelRestores()
         {
             alvevanDXLookAndFeel.Style = "Flat";
             alvevanDXLookAndFeel.Skin = "Blue";
@@ -162,7 +162,7 @@ namespace TorraNor.Tests.DevEx.Grid
         }
 
         [Fact]
-        public void D13_RegistryRepositorySavesAndLoadsStyleAndSkin()
+        public void RegistryRepositorySavesAndLoadsStyleAndSkin()
         {
             const string key = "TorraNorTestsDevExGrid";
             var repository = new alvevanDXRegistryRepository(key);
@@ -189,7 +189,7 @@ namespace TorraNor.Tests.DevEx.Grid
         }
 
         [Fact]
-        public void D14_DataSetViewerListsTablesCountsRowsAndClimbsToParent()
+        public void DataSetViewerListsTablesCountsRowsAndClimbsToParent()
         {
             try
             {
@@ -226,7 +226,7 @@ namespace TorraNor.Tests.DevEx.Grid
         }
 
         [Fact]
-        public void D15_GridExtensionsReadTheCellRowAndHitTypeUnderAPoint()
+        public void GridExtensionsReadTheCellRowAndHitTypeUnderAPoint()
         {
             DataTable table = ParentChild().Tables["Child"];
             GridControl grid;
@@ -252,7 +252,7 @@ namespace TorraNor.Tests.DevEx.Grid
         }
 
         [Fact]
-        public void D16_MarshalledDataSourceAndReloadLockFromAnyThread()
+        public void MarshalledDataSourceAndReloadLockFromAnyThread()
         {
             DataSet ds = ParentChild();
             TreeList tree = new TreeList();
@@ -287,7 +287,7 @@ namespace TorraNor.Tests.DevEx.Grid
         }
 
         [Fact]
-        public void D17_DesignerActionListsSetTheControlsPropertiesThroughTypeDescriptor()
+        public void DesignerActionListsSetTheControlsPropertiesThroughTypeDescriptor()
         {
             var lists = typeof(alvevanSpinControl).Assembly.GetTypes().Where(t => typeof(DesignerActionList).IsAssignableFrom(t)).ToList();
             Assert.NotEmpty(lists);
