@@ -96,8 +96,7 @@ namespace TorraNor.Utilities.DevEx.DataEntry
             }
             else if (e.KeyCode == Keys.Decimal)
             {
-                CalcEdit editSender = (CalcEdit)null;
-                editSender = sender as CalcEdit;
+                CalcEdit editSender = sender as CalcEdit;
                 if (editSender != null)
                 {
                     if (editSender.IsPopupOpen)
@@ -110,12 +109,10 @@ namespace TorraNor.Utilities.DevEx.DataEntry
                         }
                     }
                 }
-                editSender = null;
             }
             else
             {
-                CalcEdit editSender = (CalcEdit)null;
-                editSender = sender as CalcEdit;
+                CalcEdit editSender = sender as CalcEdit;
                 if (editSender != null)
                 {
                     // Every other key, including modifiers and navigation, opens the popup if it
