@@ -42,7 +42,7 @@ namespace TorraNor.Utilities.DevEx.DataEntry
             // One chained assignment keeps the cached field and the editor's DataSource in step.
             // The getter returns only the cached field.
             set {
-                ((RepositoryItemLookUpEditBase)_editControl.Properties).DataSource = this._dataSource = value;
+                _editControl.Properties.DataSource = this._dataSource = value;
             }
         }
 
@@ -58,7 +58,7 @@ namespace TorraNor.Utilities.DevEx.DataEntry
 
             set
             {
-                ((RepositoryItemLookUpEditBase)_editControl.Properties).DisplayMember = this._displayMember = value;
+                _editControl.Properties.DisplayMember = this._displayMember = value;
             }
         }
 
@@ -74,7 +74,7 @@ namespace TorraNor.Utilities.DevEx.DataEntry
 
             set
             {
-                ((RepositoryItemLookUpEditBase)_editControl.Properties).ValueMember = this._valueMember = value;
+                _editControl.Properties.ValueMember = this._valueMember = value;
             }
         }
 
