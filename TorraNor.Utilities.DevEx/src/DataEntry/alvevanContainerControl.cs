@@ -341,9 +341,9 @@ namespace TorraNor.Utilities.DevEx.DataEntry
         private int GetControlTextLength(Control control)
         {
             int w;
-            using (Graphics obj = CreateGraphics())
+            using (Graphics graphics = CreateGraphics())
             {
-                w = Convert.ToInt32(obj.MeasureString(control.Text, control.Font).Width);
+                w = Convert.ToInt32(graphics.MeasureString(control.Text, control.Font).Width);
             }
             return w;
         }

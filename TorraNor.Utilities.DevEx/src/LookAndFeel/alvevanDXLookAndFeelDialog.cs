@@ -160,8 +160,8 @@ namespace TorraNor.Utilities.DevEx.LookAndFeel
 
     private void InitSkinNames()
     {
-      foreach (string style in alvevanDXLookAndFeel.GetSkinsList())
-        dxcSkins.Properties.Items.Add(style);
+      foreach (string skin in alvevanDXLookAndFeel.GetSkinsList())
+        dxcSkins.Properties.Items.Add(skin);
       dxcSkins.EditValue = alvevanDXLookAndFeel.Skin;
     }
 
