@@ -149,8 +149,7 @@ namespace TorraNor.Utilities.DevEx.LookAndFeel
 			if (string.Compare(Style, "Skins", true) == 0)
 			{
 				Skin skin = GridSkins.GetSkin(grid.LookAndFeel);
-				string skinName = GridSkins.SkinGridGroupRow;
-				SkinElement element = skin[skinName];
+				SkinElement element = skin[GridSkins.SkinGridGroupRow];
 				color = element.Color.BackColor;
 			}
 
